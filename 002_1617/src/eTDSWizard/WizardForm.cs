@@ -264,7 +264,7 @@ namespace eTDSWizard.WinForm
 
                         DataValidation ObjDataValidation = new DataValidation(strProductName, strSelectedYear, strSelectedQuarter, strSelectedFormNo, strApplicationPath);
 
-                        bool Booval = ObjDataValidation.Validate(mySet1, strExcelPath, out dtError,out blnIsCTFFile, out strErrorMessage);
+                        bool Booval = ObjDataValidation.Validate(mySet1, strExcelPath, ref dtError,ref blnIsCTFFile, ref strErrorMessage);
                         // Display all the validation errors at once during processing
                         if(strErrorMessage != "")
                             throw new ApplicationException(strErrorMessage);

@@ -48,6 +48,8 @@ namespace eTDSWizard.WinForm
         public static string DogData;
         public static bool blnIsInternetConnected;
         public static string strCustomerCode;
+        public static SoftLicensingLib.LicenseNote binNote;
+        public static int intDaysRemain;
 
         public static bool blnFastForward = false;
 
@@ -70,7 +72,7 @@ namespace eTDSWizard.WinForm
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            if (Application.StartupPath.ToUpper() != "C:\\ETDS" + strFinYear)
+            if (Path.VolumeSeparatorChar == ':' && Application.StartupPath.ToUpper() != "C:\\ETDS" + strFinYear)
             {
                 MessageBox.Show("Please run the application from C:\\eTDS" + strFinYear + " folder.", "eTdsWizard", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 Application.Exit();                

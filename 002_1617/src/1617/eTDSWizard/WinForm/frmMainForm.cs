@@ -1,20 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using eTds.DV;
 using eTDSWizard1617;
-using eTds.RF;
-using eTds.PM;
 using System.Data;
-using eTds.Model;
 using System.Collections;
-using eTds.ET;
-using eTds.CTF;
-using eTds.GED;
-using eTds.ILC;
-using eTDSWizard.Utility;
-using QuickZip;
-using eTDSWizard.Ucl.GeneralUserControl;
 using SoftLicensingLib;
 
 namespace eTDSWizard.WinForm

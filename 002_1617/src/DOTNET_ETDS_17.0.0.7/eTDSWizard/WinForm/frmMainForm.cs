@@ -1,6 +1,5 @@
 #region Using
 
-using ExceptionLogging.WinForm;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -16,11 +15,6 @@ using System.Net.Mail;
 using Microsoft.Win32;
 using System.Security.Principal;
 
-using eTDSWizard.Classes;
-using eTDSWizard.ConsoleModule;
-using eTDSWizard.DownloadCSIModule;
-using eTDSWizard.ReadCSIModule;
-using eTDSWizard.ZipModule;
 using eTDSWizard.PrintModule;
 #endregion
 

@@ -1,15 +1,7 @@
 using eTdsWizard.CreateTextFile;
-using ExcelWorkSheetHandling;
-using eTDS24DNF_;
 using eTDSWizard.ConfigFiles;
-using eTDSWizard.InitialLoadConfigFile;
-using LoadCSIFixedLengthFile;
-using ReadErrorFile;
-using ReadFVU;
 using Microsoft.Win32;
 using MiscTools;
-using PdfMerger;
-using Respons_PdfMerger;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -24,8 +16,6 @@ using System.Resources;
 using System.Security.Principal;
 using System.Text;
 using System.Windows.Forms;
-using eTdsWizard.ExportReports;
-using eFormsDet;
 using SoftLicensingLib;
 
 namespace eTDSWizard.WinForm
@@ -72,6 +62,9 @@ namespace eTDSWizard.WinForm
         string strProductName = "eTdsWizard";
         string strMessageboxHeading = "eTdsWizard";
         bool isValidated = false;
+        bool isFileUploaded = false;
+        bool isCTFFileUploaded = false;
+        bool blnIsCTFFile = false;
         private bool blnIsCSIMandatory = false;
         string strTracesJARName = "TRACES-PDF-CONVERTERV1.4L.jar";
         string strMergeUtility = "pdftk.exe";

@@ -1,0 +1,12 @@
+using System;
+
+namespace eTDSWizard.WinForm
+{
+    public partial class frmMainForm
+    {
+        private void InitializeComponent()
+        {
+            throw new NotImplementedException();
+        }
+    }
+}
