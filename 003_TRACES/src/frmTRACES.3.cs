@@ -139,11 +139,6 @@ namespace TRACES
 
 		}
 
-		private static string SqlText(object value)
-		{
-			return value == null ? "" : value.ToString().Replace("'", "''");
-		}
-
 		private void msflxJustReport_CellClick(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
 		{
 			//1st Click

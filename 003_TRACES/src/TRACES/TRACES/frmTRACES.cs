@@ -12,11 +12,6 @@ namespace TRACES
 {
     public partial class frmTRACES : System.Windows.Forms.Form
     {
-        private static string SqlText(object value)
-        {
-            return Convert.ToString(value).Replace("'", "''");
-        }
-
         private void mshflxForm16_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             try
