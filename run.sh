@@ -1,0 +1,57 @@
+#!/bin/bash
+# Builds, tests and starts eTdsWizard and TRACES under Mono (see README.md).
+#   ./run.sh test             build everything and run every test
+#   ./run.sh wizard           start eTdsWizard
+#   ./run.sh traces "<arg>"   start TRACES with its '~' separated argument
+set -e
+ROOT="$(cd "$(dirname "$0")" && pwd)"
+BIN=bin/Debug/net48
+
+build() { dotnet build "$ROOT/eTdsWizard.sln" -c Debug -v q -nologo; }
+# Imports the string values of a .reg file into Mono's registry, as running it does on Windows.
+import_reg() {
+    local key="" name value dir
+    while IFS= read -r line; do
+        line=${line%$'\r'}
+        case "$line" in
+        "[HKEY_CLASSES_ROOT\\"*)
+            key=${line#"[HKEY_CLASSES_ROOT\\"}; key=${key%]}
+            key=$(printf '%s' "${key//\\//}" | tr 'A-Z' 'a-z') ;;
+        \"*\"=\"*\")
+            name=${line%%\"=*}; name=${name#\"}; value=${line#*\"=\"}; value=${value%\"}
+            dir="/etc/mono/registry/ClassesRoot/$key"
+            mkdir -p "$dir" && printf '<values>\n<value name="%s"\ntype="string">%s</value>\n</values>\n' "$name" "$value" > "$dir/values.xml" ;;
+        esac
+    done < "$1"
+}
+# Under Xvfb when there is no display.
+xrun() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
+
+case "$1" in
+test)
+    build
+    PKG=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
+    cd "$ROOT/tests/eTdsWizard.Tests/$BIN"
+    LANG=en_GB.UTF-8 xvfb-run -a mono "$PKG/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+        eTdsWizard.Tests.dll -noshadow -xml "$ROOT/TestResults.xml"
+    ;;
+wizard)
+    build
+    RUN="$ROOT/run/eTdsWizard"
+    mkdir -p "$RUN/bin"
+    cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
+    cd "$RUN"
+    LANG=en_GB.UTF-8 xrun mono bin/eTdsWizard.exe
+    ;;
+traces)
+    build
+    RUN="$ROOT/run/TRACES"
+    mkdir -p "$RUN"
+    cp -r "$ROOT/003_TRACES/$BIN/." "$RUN/"
+    cd "$RUN"
+    import_reg json.reg || true
+    LANG=en_GB.UTF-8 xrun mono TRACES.exe "$2"
+    ;;
+*)
+    sed -n '2,5p' "$0"; exit 2 ;;
+esac
