@@ -24,6 +24,15 @@ import_reg() {
         esac
     done < "$1"
 }
+# Lays out eTdsWizard's run folder where the program looks for its files: bin/ holds the build
+# output; under Mono the application path "C:\eTds1718" is a folder of that name in the run folder,
+# and Application.StartupPath + "\X" is the file "bin\X" beside bin/.
+layout_wizard() {
+    RUN="$ROOT/run/eTdsWizard"
+    APP="$RUN/C:\\eTds1718"
+    mkdir -p "$RUN/bin" "$APP"
+    cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
+}
 # Under Xvfb when there is no display.
 xrun() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
 
@@ -37,9 +46,7 @@ test)
     ;;
 wizard)
     build
-    RUN="$ROOT/run/eTdsWizard"
-    mkdir -p "$RUN/bin"
-    cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
+    layout_wizard
     cd "$RUN"
     LANG=en_GB.UTF-8 xrun mono bin/eTdsWizard.exe
     ;;
