@@ -7,7 +7,20 @@ set -e
 ROOT="$(cd "$(dirname "$0")" && pwd)"
 BIN=bin/Debug/net48
 
-build() { dotnet build "$ROOT/eTdsWizard.sln" -c Debug -v q -nologo; }
+FVU_JAR=TDS_STANDALONE_FVU_5.7.jar
+# Java (the JDK, which builds the FVU stand-in) from Debian's packages when missing.
+need_java() {
+    command -v javac >/dev/null && return
+    local SUDO=; [ "$(id -u)" = 0 ] || SUDO=sudo
+    $SUDO apt-get update -q && DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q default-jdk-headless
+}
+build() {
+    dotnet build "$ROOT/eTdsWizard.sln" -c Debug -v q -nologo
+    need_java
+    local FVU="$ROOT/stubs/FVU"
+    rm -rf "$FVU/bin" && mkdir -p "$FVU/bin/classes"
+    javac -d "$FVU/bin/classes" "$FVU/FVU.java" && jar cfe "$FVU/bin/$FVU_JAR" FVU -C "$FVU/bin/classes" .
+}
 # Imports the string values of a .reg file into Mono's registry, as running it does on Windows.
 import_reg() {
     local key="" name value dir
@@ -32,6 +45,8 @@ layout_wizard() {
     APP="$RUN/C:\\eTds1718"
     mkdir -p "$RUN/bin" "$APP"
     cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
+    cp "$RUN/bin/DemoCSI.sys" "$RUN/bin\\DemoCSI.sys"
+    mkdir -p "$APP/FVU" && cp "$ROOT/stubs/FVU/bin/$FVU_JAR" "$APP/FVU/"
 }
 # Under Xvfb when there is no display.
 xrun() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
@@ -41,7 +56,9 @@ test)
     build
     PKG=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
     cd "$ROOT/tests/eTdsWizard.Tests/$BIN"
-    LANG=en_GB.UTF-8 xvfb-run -a mono "$PKG/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
+    # The runner beside the tests, so that Application.StartupPath is their folder, as bin/ is the program's.
+    cp "$PKG/xunit.runner.console/2.9.3/tools/net48/"* .
+    LANG=en_GB.UTF-8 xvfb-run -a mono xunit.console.exe \
         eTdsWizard.Tests.dll -noshadow -xml "$ROOT/TestResults.xml"
     ;;
 wizard)
