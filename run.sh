@@ -32,6 +32,7 @@ layout_wizard() {
     APP="$RUN/C:\\eTds1718"
     mkdir -p "$RUN/bin" "$APP"
     cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
+    cp -r "$ROOT/002_1617/Templates" "$ROOT/002_1617/Samples" "$APP/"
 }
 # Under Xvfb when there is no display.
 xrun() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
