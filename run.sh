@@ -33,6 +33,7 @@ layout_wizard() {
     mkdir -p "$RUN/bin" "$APP"
     cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
     cp -r "$ROOT/002_1617/Templates" "$ROOT/002_1617/Samples" "$APP/"
+    cp "$ROOT/002_1617/DemoCS.sys" "$RUN/bin\\DemoCS.sys"
 }
 # Under Xvfb when there is no display.
 xrun() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
