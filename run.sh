@@ -45,6 +45,8 @@ layout_wizard() {
     APP="$RUN/C:\\eTds1718"
     mkdir -p "$RUN/bin" "$APP"
     cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
+    cp -r "$ROOT/002_1617/Templates" "$ROOT/002_1617/Samples" "$APP/"
+    cp "$RUN/bin/DemoCS.sys" "$RUN/bin\\DemoCS.sys"
     cp "$RUN/bin/DemoCSI.sys" "$RUN/bin\\DemoCSI.sys"
     mkdir -p "$APP/FVU" && cp "$ROOT/stubs/FVU/bin/$FVU_JAR" "$APP/FVU/"
 }
