@@ -5,9 +5,11 @@ namespace eTDSWizard.PrintModule
 {
     public class Print
     {
+        private string strApplicationPath;
+
         public Print(string strApplicationPath)
         {
-            throw new NotImplementedException();
+            this.strApplicationPath = strApplicationPath;
         }
 
         public bool GeneratingForm26QReport(DataSet dsData, string strFileName, string strFormNo, string strProductName, string strFinYear, string strQuarter,
