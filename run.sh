@@ -41,8 +41,9 @@ test)
     build
     PKG=$(dotnet nuget locals global-packages --list | sed 's/^global-packages: //')
     cd "$ROOT/tests/eTdsWizard.Tests/$BIN"
-    LANG=en_GB.UTF-8 xvfb-run -a mono "$PKG/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-        eTdsWizard.Tests.dll -noshadow -xml "$ROOT/TestResults.xml"
+    # The runner beside the tests: Application.StartupPath is then this folder, which holds ConfigFiles.
+    cp "$PKG/xunit.runner.console/2.9.3/tools/net48/"xunit.* .
+    LANG=en_GB.UTF-8 xvfb-run -a mono xunit.console.exe eTdsWizard.Tests.dll -noshadow -xml "$ROOT/TestResults.xml"
     ;;
 wizard)
     build
