@@ -49,6 +49,24 @@ layout_wizard() {
     cp "$RUN/bin/DemoCS.sys" "$RUN/bin\\DemoCS.sys"
     cp "$RUN/bin/DemoCSI.sys" "$RUN/bin\\DemoCSI.sys"
     mkdir -p "$APP/FVU" && cp "$ROOT/stubs/FVU/bin/$FVU_JAR" "$APP/FVU/"
+    for X in QS ShowMyPC ReadFVUConsol DSLite ePayment; do launcher "bin\\$X.exe" "bin/$X.exe"; done
+    launcher "bin\\Captcha.exe" "bin/Captcha.exe " "bin\\Correction\\eTdsCorrection.exe" "C:\\eTdsDNF1718\\eTdsDNF1718.exe" \
+        "C:\\eTds1718\\CheckJava.bat" "C:\\eTds1718/Correction\\eTdsCorrection.exe" "C:\\eTds1718/C:\\ITRWizard1718\\ITRWizard.exe"
+    # Mono starts "C:\X\Y" as /X/Y.
+    launcher /eTdsDNF1718/eTdsDNF1718.exe /eTds1718/CheckJava.bat /eTds1718/Correction/eTdsCorrection.exe \
+        /eTds1718/C:/ITRWizard1718/ITRWizard.exe
+    # A downloaded upgrade is written as "bin\Upgrade\X.exe" and started as bin/Upgrade/X.exe.
+    mkdir -p "$RUN/bin/Upgrade"
+    for X in Upgrade ExcelCorrection; do ln -sfn "../../bin\\Upgrade\\$X.exe" "$RUN/bin/Upgrade/$X.exe"; done
+    for X in "$RUN"/bin/HTML/*.htm; do cp "$X" "$RUN/C:\\eTds1718\\HTML\\${X##*/}"; done
+}
+# Installs the launcher stand-in (stubs/Launcher) under each name given: in the run folder, or absolute.
+launcher() {
+    local f s
+    for f in "$@"; do
+        s=; if [ "${f#/}" = "$f" ]; then f="$RUN/$f"; elif [ "$(id -u)" != 0 ]; then s=sudo; fi
+        $s mkdir -p "$(dirname "$f")" && $s cp "$ROOT/stubs/Launcher/$BIN/Launcher.exe" "$f" && $s chmod +x "$f"
+    done
 }
 # Under Xvfb when there is no display.
 xrun() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
