@@ -164,7 +164,7 @@ namespace eTDSWizard.WinForm
             }
             else
             {
-               dgLogs.DataSource="";
+               dgLogs.DataSource=null;
 
                 DataTable dtLog = new DataTable();
 
