@@ -25,6 +25,7 @@ namespace TRACES
         public int intDDColumnCount = 0;
         public int intSalaryColumnCount = 0;
         public bool blnIsBookEntry = false;
+        public bool blnNoMatched = false;
         public DataTable dtBH = new DataTable("BatchHeader");
         public DataTable dtCD = new DataTable("ChallanDetails");
         public DataTable dtDD = new DataTable("DeducteeDetails");
@@ -541,7 +542,7 @@ namespace TRACES
 
                 string[] strOldformat, strNewFormat;
                 long intRecordType = 0;
-                bool blnNoMatched = false;
+                blnNoMatched = false;
                 for (int intRecords = 0; intRecords <= 1; intRecords++)
                 {
                     strRecord = objFVUOld.ReadLine();
