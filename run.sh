@@ -8,18 +8,25 @@ ROOT="$(cd "$(dirname "$0")" && pwd)"
 BIN=bin/Debug/net48
 
 FVU_JAR=TDS_STANDALONE_FVU_5.7.jar
-# Java (the JDK, which builds the FVU stand-in) from Debian's packages when missing.
-need_java() {
-    command -v javac >/dev/null && return
+TRACES_JAR=TRACES-PDF-CONVERTERV1.4L.jar
+# A Debian package when its command is missing: Java (the JDK, which builds the Java stand-ins), pdftk (the merge utility).
+need() {
+    command -v "$1" >/dev/null && return
     local SUDO=; [ "$(id -u)" = 0 ] || SUDO=sudo
-    $SUDO apt-get update -q && DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q default-jdk-headless
+    $SUDO apt-get update -q && DEBIAN_FRONTEND=noninteractive $SUDO apt-get install -y -q "$2"
+}
+# Builds the Java stand-in stubs/<class>/<class>.java into stubs/<class>/bin/<jar>.
+build_jar() {
+    local D="$ROOT/stubs/$1"
+    rm -rf "$D/bin" && mkdir -p "$D/bin/classes"
+    javac -d "$D/bin/classes" "$D/$1.java" && jar cfe "$D/bin/$2" "$1" -C "$D/bin/classes" .
 }
 build() {
     dotnet build "$ROOT/eTdsWizard.sln" -c Debug -v q -nologo
-    need_java
-    local FVU="$ROOT/stubs/FVU"
-    rm -rf "$FVU/bin" && mkdir -p "$FVU/bin/classes"
-    javac -d "$FVU/bin/classes" "$FVU/FVU.java" && jar cfe "$FVU/bin/$FVU_JAR" FVU -C "$FVU/bin/classes" .
+    need javac default-jdk-headless
+    need pdftk pdftk-java
+    build_jar FVU "$FVU_JAR"
+    build_jar TracesPdfConverter "$TRACES_JAR"
 }
 # Imports the string values of a .reg file into Mono's registry, as running it does on Windows.
 import_reg() {
@@ -49,6 +56,10 @@ layout_wizard() {
     cp "$RUN/bin/DemoCS.sys" "$RUN/bin\\DemoCS.sys"
     cp "$RUN/bin/DemoCSI.sys" "$RUN/bin\\DemoCSI.sys"
     mkdir -p "$APP/FVU" && cp "$ROOT/stubs/FVU/bin/$FVU_JAR" "$APP/FVU/"
+    cp "$ROOT/stubs/TracesPdfConverter/bin/$TRACES_JAR" "$APP/"
+    # The merge utility is pdftk, checked as "C:\eTds1718/pdftk.exe" and started by Mono as "C:/eTds1718/pdftk.exe": under both names.
+    mkdir -p "$RUN/C:/eTds1718"
+    ln -sfn "$(command -v pdftk)" "$APP/pdftk.exe" && ln -sfn "$(command -v pdftk)" "$RUN/C:/eTds1718/pdftk.exe"
 }
 # Under Xvfb when there is no display.
 xrun() { if [ -n "$DISPLAY" ]; then "$@"; else xvfb-run -a "$@"; fi; }
