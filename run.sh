@@ -71,8 +71,9 @@ test)
     cd "$ROOT/tests/eTdsWizard.Tests/$BIN"
     # The runner beside the tests, so that Application.StartupPath is their folder, as bin/ is the program's.
     cp "$PKG/xunit.runner.console/2.9.3/tools/net48/"* .
+    # One test at a time: tests change PATH, which the programs other tests start depend on.
     LANG=en_GB.UTF-8 xvfb-run -a mono xunit.console.exe \
-        eTdsWizard.Tests.dll -noshadow -xml "$ROOT/TestResults.xml"
+        eTdsWizard.Tests.dll -noshadow -parallel none -xml "$ROOT/TestResults.xml"
     ;;
 wizard)
     build
