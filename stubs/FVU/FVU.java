@@ -6,7 +6,7 @@
 // accepted, <base>.fvu, 27A_<TAN>_<form>_<quarter>_<FY>.pdf and <base>.html; rejected, <base>err.html.
 // Exit code 0 when it validated (accepted or rejected), 1 when it could not (the reason on stderr).
 // CSI file (challan status from NSDL's OLTAS): one deposited challan a line,
-//   BSR code^date of deposit ddMMyyyy^challan serial no^amount    e.g. 0510308^07112014^00012^3500.00
+//   BSR code^date of deposit ddMMyyyy^challan serial no^amount    e.g. 0510308^07112014^00123^6000.00
 import java.io.IOException;
 import java.math.BigDecimal;
 import java.nio.file.*;

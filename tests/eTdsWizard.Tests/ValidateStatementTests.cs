@@ -79,7 +79,7 @@ namespace eTdsWizard.Tests
             TRACES.Common common = new TRACES.Common();
             common.GetData(Path.Combine(strDemoFolder, "Form26Q3.txt"));
             Assert.Equal("FVU 5.7", common.strFVUVersion);
-            Assert.Equal(2, common.dtCD.Rows.Count);
+            Assert.Equal(3, common.dtCD.Rows.Count);
         }
 
         [Fact]
