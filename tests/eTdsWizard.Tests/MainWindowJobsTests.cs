@@ -157,8 +157,8 @@ namespace eTdsWizard.Tests
             Open();
             string strLastFile = Get<string>("strLastFilePath");
             lstFiles.Add(strLastFile);
-            // As btnCreateeTds_Click and DownloadCSI write it on Windows, lines ending in "\r\n".
-            File.WriteAllText(strLastFile, "2017-18\r\n26Q\r\nQ3\r\nC:\\Data\\26Q.xls\r\n" + (strCSI == "" ? "" : strCSI + "\r\n"));
+            // As btnCreateeTds_Click and DownloadCSI write it: lines ending in Environment.NewLine.
+            File.WriteAllLines(strLastFile, new[] { "2017-18", "26Q", "Q3", "C:\\Data\\26Q.xls" }.Concat(strCSI == "" ? new string[0] : new[] { strCSI }));
             string[] strFields = { "cmbFY", "cmbFormNo", "cmbQuarter", "txtExcelFilePath", "txtCSIFile" };
             Get<CheckBox>("chkFastForward").Checked = true;
             Assert.True(Program.blnFastForward);

@@ -622,17 +622,17 @@ namespace eTDSWizard.WinForm
                     {
                         StrLastFile = strPath.Split('\n');
 
-                        cmbFY.SelectedIndex = cmbFY.Items.IndexOf(StrLastFile[0].Substring(0, StrLastFile[0].IndexOf('\r')));
-                        cmbFormNo.SelectedIndex = cmbFormNo.Items.IndexOf(StrLastFile[1].Substring(0, StrLastFile[1].IndexOf('\r')));
-                        cmbQuarter.SelectedIndex = cmbQuarter.Items.IndexOf(StrLastFile[2].Substring(0, StrLastFile[2].IndexOf('\r')));
+                        cmbFY.SelectedIndex = cmbFY.Items.IndexOf(StrLastFile[0].TrimEnd('\r'));
+                        cmbFormNo.SelectedIndex = cmbFormNo.Items.IndexOf(StrLastFile[1].TrimEnd('\r'));
+                        cmbQuarter.SelectedIndex = cmbQuarter.Items.IndexOf(StrLastFile[2].TrimEnd('\r'));
                         if (StrLastFile[3] != "" && StrLastFile[3] != "")
                         {
-                            txtExcelFilePath.Text = StrLastFile[3].Substring(0, StrLastFile[3].IndexOf('\r'));
+                            txtExcelFilePath.Text = StrLastFile[3].TrimEnd('\r');
 
                         }
                         if (StrLastFile[4] != "" && StrLastFile[4] != "")
                         {
-                            txtCSIFile.Text = StrLastFile[4].Substring(0, StrLastFile[4].IndexOf('\r'));
+                            txtCSIFile.Text = StrLastFile[4].TrimEnd('\r');
                         }
                     }
                 }
