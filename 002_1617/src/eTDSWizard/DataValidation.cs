@@ -78,8 +78,9 @@ namespace eTdsWizard.DataValidation
                 #endregion
 
                 #region Challans
-                DataTable dtChallan = dsData.Tables["ChallanDetails"];
-                DataTable dtDeductee = dsData.Tables["DeducteeDetails"];
+                // Form 16's sheet (TracesForm16) has neither challans nor deductees.
+                DataTable dtChallan = dsData.Tables["ChallanDetails"] ?? new DataTable();
+                DataTable dtDeductee = dsData.Tables["DeducteeDetails"] ?? new DataTable();
                 foreach (DataRow drChallan in dtChallan.Rows)
                 {
                     string strChallanNo = drChallan["ChallanDetailRecordNumber"].ToString();

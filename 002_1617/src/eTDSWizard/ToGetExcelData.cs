@@ -36,14 +36,20 @@ namespace eTDSWizard.GetExcelData
         #endregion
 
         /// <summary>
-        /// The sheets of the form, each with the columns it must have.
+        /// The sheets of the form, each with the columns it must have. Form 16A (Form16A26Q, Form16A27Q) has its statement's sheets;
+        /// Form 16 (TracesForm16) has the batch header and the salary details only.
         /// </summary>
         public static Dictionary<string, string[]> GetSheetColumns(string strFormNo, string strQuarter)
         {
             Dictionary<string, string[]> dicSheets = new Dictionary<string, string[]>();
             dicSheets.Add("BatchHeader", strBatchHeaderColumns);
+            if (strFormNo == "TracesForm16")
+            {
+                dicSheets.Add("SalaryDetails", strSalaryColumns);
+                return dicSheets;
+            }
             dicSheets.Add("ChallanDetails", strChallanColumns);
-            dicSheets.Add("DeducteeDetails", strFormNo == "27Q" ? strDeducteeColumns.Concat(strNonResidentColumns).ToArray() : strDeducteeColumns);
+            dicSheets.Add("DeducteeDetails", strFormNo.EndsWith("27Q") ? strDeducteeColumns.Concat(strNonResidentColumns).ToArray() : strDeducteeColumns);
             if (strFormNo == "24Q" && strQuarter == "Q4")
                 dicSheets.Add("SalaryDetails", strSalaryColumns);
             return dicSheets;
