@@ -1,121 +1,198 @@
 using System;
-using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net.NetworkInformation;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
+using System.Windows.Forms;
 using eTDSWizard.GetExcelData;
 using eTDSWizard.PrintModule;
+using eTDSWizard.WinForm;
 using Xunit;
 
 namespace eTdsWizard.Tests
 {
-    public class PrintTests
+    /// <summary>
+    /// Windows of the tests in it run alone: other tests close every open window.
+    /// </summary>
+    [CollectionDefinition("Print window", DisableParallelization = true)]
+    public class PrintWindowCollection
     {
-        private string strAppPath;
+    }
+
+    /// <summary>
+    /// The Paper Print jobs of the Print tab, chosen and clicked on the main window as a user does (the tab is the licensed one:
+    /// its handlers are called directly); the reports are written under the application path "C:\eTds1718" in the current folder.
+    /// </summary>
+    [Collection("Print window")]
+    public class PrintTests : IDisposable
+    {
+        private frmMainForm fm = new frmMainForm();
 
         public PrintTests()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            fm.Show();
+        }
+
+        public void Dispose()
+        {
+            fm.Dispose();
+        }
+
+        private object Field(object objOwner, string strName)
+        {
+            return objOwner.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(objOwner);
         }
 
         /// <summary>
-        /// The product's sample read and validated as btnPaperReturn_Click does; strAppPath is its folder.
+        /// Clicks the button (runs its handler), closing each message box it shows; gives back their texts.
         /// </summary>
-        private DataSet ReadSample(string strProductName, string strFormNo, string strQuarter, string strSample)
+        private string[] Click(string strHandler)
         {
-            string strExcel = CreateStatementTests.CopySample(strSample, strSample);
-            strAppPath = Path.GetDirectoryName(strExcel);
-            DataSet dsData = null;
-            DataTable dtErrors = null;
-            Hashtable htControl = new Hashtable();
-            string strError = "";
-            bool blnIsCTFFile = false;
-            Assert.True(new ToGetExcelData().PutExcelDataIntoReqDatasetSchema(strProductName, "2017-18", strFormNo, strQuarter, strExcel, ref dsData, ref htControl, ref strError), strError);
-            Assert.True(new DataValidation.DataValidation(strProductName, "2017-18", strQuarter, strFormNo, strAppPath).Validate(dsData, strExcel, ref dtErrors, ref blnIsCTFFile, ref strError),
-                strError + string.Join(" ", dtErrors.AsEnumerable().Select(s => s["ErrorDescription"])));
-            return dsData;
+            List<string> lstMessages = new List<string>();
+            using (System.Windows.Forms.Timer tmrClose = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                tmrClose.Tick += (s, e) =>
+                {
+                    foreach (Form frmBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        lstMessages.Add((string)Field(frmBox, "msgbox_text"));
+                        frmBox.Close();
+                    }
+                };
+                tmrClose.Start();
+                typeof(frmMainForm).GetMethod(strHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fm, new object[] { null, EventArgs.Empty });
+            }
+            return lstMessages.ToArray();
         }
 
-        private string Page(string strFile)
+        /// <summary>
+        /// Chooses the option, the year 2017-18, the form and quarter (when given) and a copy of the sample, and clicks Print (Validate for the challan).
+        /// </summary>
+        private string[] PrintSample(string strOption, string strFormNo, string strQuarter, string strSample)
         {
-            return File.ReadAllText(Path.Combine(strAppPath, strFile));
+            ((RadioButton)Field(fm, strOption)).Checked = true;
+            ((ComboBox)Field(fm, "cmbFY1")).SelectedItem = "2017-18";
+            ((ComboBox)Field(fm, "cmbFormNo1")).SelectedItem = strFormNo;
+            ((ComboBox)Field(fm, "cmbQuarter1")).SelectedItem = strQuarter;
+            ((TextBox)Field(fm, "txtExcelPathPrint")).Text = CreateStatementTests.CopySample(strSample, strSample);
+            return Click("btnPaperReturn_Click");
+        }
+
+        private static string Page(string strFile)
+        {
+            string strPage = File.ReadAllText(Path.Combine("C:\\eTds1718", strFile));
+            File.Delete(Path.Combine("C:\\eTds1718", strFile));
+            return strPage;
         }
 
         [Theory]
-        [InlineData("26Q", "Q3", false, "26Q_Q3_PaperReturn.html", "Particulars of the deductor|94J|31000.00", "Kiran Builders")]
-        [InlineData("26Q", "Q3", true, "26Q_Q3_PaperReturnAnnexure.html", "Annexure: deductee-wise|Kiran Builders Private Limited|<td class=\"n\">4000.00</td>", "Annexure II")]
-        [InlineData("27EQ", "Q3", true, "27EQ_Q3_PaperReturnAnnexure.html", "Particulars of the collector|collectee-wise|Metro Recyclers|7500.00", "deductor")]
-        [InlineData("24Q", "Q4", false, "24Q_Q4_PaperReturn.html", "Annexure I: deductee-wise|Priya Sharma|45000.00", "Annexure II")]
-        [InlineData("24Q", "Q4", true, "24Q_Q4_PaperReturnAnnexure.html", "Annexure II|1022600.00|122858.00|197039.00", "")]
-        public void PaperReturnHasTheChallansAndTheAnnexuresAsked(string strFormNo, string strQuarter, bool blnWithAnnexure, string strFile, string strPresent, string strAbsent)
+        [InlineData("optPaperReturn", "26Q", "Q3", "26Q_Q3_PaperReturn.html", "Particulars of the deductor|94J|31000.00", "Kiran Builders")]
+        [InlineData("optPaperReturnAnnexure", "26Q", "Q3", "26Q_Q3_PaperReturnAnnexure.html", "Annexure: deductee-wise|Kiran Builders Private Limited|<td class=\"n\">4000.00</td>", "Annexure II")]
+        [InlineData("optPaperReturnAnnexure", "27EQ", "Q3", "27EQ_Q3_PaperReturnAnnexure.html", "Particulars of the collector|collectee-wise|Metro Recyclers|7500.00", "deductor")]
+        [InlineData("optPaperReturn", "24Q", "Q4", "24Q_Q4_PaperReturn.html", "Annexure I: deductee-wise|Priya Sharma|45000.00", "Annexure II")]
+        [InlineData("optPaperReturnAnnexure", "24Q", "Q4", "24Q_Q4_PaperReturnAnnexure.html", "Annexure II|1022600.00|122858.00|197039.00", "")]
+        [InlineData("optTDSStatement", "Form16A26Q", "Q3", "Form16A26Q_Q3.html", "FORM NO. 16A|AAFCK1234L|Rs. 4000.00 has been deducted|01/10/2017 to 31/12/2017|2018-19", "")]
+        [InlineData("optTDSStatement", "Form16A27Q", "Q3", "Form16A27Q_Q3.html", "FORM NO. 16A|Globex Technologies Inc|Rs. 20600.00 has been deducted", "")]
+        [InlineData("optForm27D", "27EQ", "Q3", "Form27D_Q3.html", "FORM NO. 27D|PAN of the collectee|Ravi Timber Traders|Rs. 2500.00 has been collected", "deductee")]
+        public void ReportOfTheSampleShowsItsFigures(string strOption, string strFormNo, string strQuarter, string strFile, string strPresent, string strAbsent)
         {
-            DataSet dsData = ReadSample("eTdsWizard", strFormNo, strQuarter, strFormNo + "_Sample.xls");
-            Print printObj = new Print(strAppPath);
-            Assert.True(strFormNo == "24Q" ? printObj.GeneratingForm24QReport(dsData, "", strFormNo, "eTdsWizard", "2017-18", strQuarter, blnWithAnnexure, "Y")
-                : printObj.GeneratingForm26QReport(dsData, "", strFormNo, "eTdsWizard", "2017-18", strQuarter, blnWithAnnexure, "Y"));
+            string strSample = (strOption == "optForm27D" ? "Form27D" : strFormNo) + "_Sample.xls";
+            Assert.Empty(PrintSample(strOption, strFormNo, strQuarter, strSample));
             string strPage = Page(strFile);
             Assert.All(strPresent.Split('|'), s => Assert.Contains(s, strPage));
             Assert.True(strAbsent == "" || !strPage.Contains(strAbsent), strAbsent);
-        }
-
-        [Theory]
-        [InlineData("PrintModuleForm16A", "Form16A26Q", "Form16A26Q_Q3.html", 5, "FORM NO. 16A|AAFCK1234L|Rs. 4000.00 has been deducted|01/10/2017 to 31/12/2017|2018-19")]
-        [InlineData("PrintModuleForm16A", "Form16A27Q", "Form16A27Q_Q3.html", 2, "FORM NO. 16A|Globex Technologies Inc|Rs. 20600.00 has been deducted")]
-        [InlineData("PrintModule27D", "27EQ", "Form27D_Q3.html", 2, "FORM NO. 27D|PAN of the collectee|Ravi Timber Traders|Rs. 2500.00 has been collected")]
-        public void CertificateForEachDeducteeOfTheQuarter(string strProductName, string strFormNo, string strFile, int intCertificates, string strPresent)
-        {
-            DataSet dsData = ReadSample(strProductName, strFormNo, "Q3", Path.GetFileNameWithoutExtension(strFile).Replace("_Q3", "_Sample.xls"));
-            Print printObj = new Print(strAppPath);
-            Assert.True(strProductName == "PrintModule27D" ? printObj.GeneratingForm27DReport(dsData, "", strFormNo, strProductName, "2017-18", "Q3", "Y")
-                : printObj.GeneratingTdsStatementReport(dsData, "", strFormNo, strProductName, "2017-18", "Q3", false, "Y"));
-            string strPage = Page(strFile);
-            Assert.Equal(intCertificates, Regex.Matches(strPage, "<div class=\"page\">").Count);
-            Assert.All(strPresent.Split('|'), s => Assert.Contains(s, strPage));
+            if (strFile.StartsWith("Form"))
+                Assert.Equal(strOption == "optForm27D" || strFormNo == "Form16A27Q" ? 2 : 5, Regex.Matches(strPage, "<div class=\"page\">").Count);
         }
 
         [Fact]
-        public void Form16And12BAOfEachEmployeeInOneFolder()
+        public void Form16And12BAOfEachEmployeeInTheFolderOffered()
         {
-            DataSet dsData = ReadSample("PrintModule", "TracesForm16", "Q1", "TracesForm16_Sample.xls");
-            Assert.Equal(new[] { "BatchHeader", "SalaryDetails" }, dsData.Tables.Cast<DataTable>().Select(s => s.TableName));
-            string strFilePath = "";
-            Assert.True(new Print(strAppPath).GeneratingTracesForm1612BA(dsData, "TracesForm16", "PrintModule", "2017-18", "Q1", "2018-19", "N", "15/05/2018", ref strFilePath));
-            Assert.Equal(Path.Combine(strAppPath, "Form16_12BA_BLRS04512D_2017-18"), strFilePath);
-            Assert.Equal(new[] { "AFZPK7190K_1.html", "BQTPS2201H_2.html" }, Directory.GetFiles(strFilePath).Select(Path.GetFileName).OrderBy(s => s));
-            string strPage = File.ReadAllText(Path.Combine(strFilePath, "AFZPK7190K_1.html"));
-            foreach (string strPresent in new[] { "FORM NO. 16 PART B", "Ramesh Kumar", "1197600.00", "1022600.00", "Rs. 122858.00 has been deducted", "Date: 15/05/2018", "FORM NO. 12BA" })
-                Assert.Contains(strPresent, strPage);
+            Assert.Equal(new[] { "BatchHeader", "SalaryDetails" }, ToGetExcelData.GetSheetColumns("TracesForm16", "Q1").Keys);
+            string strFolder = Path.Combine("C:\\eTds1718", "Form16_12BA_BLRS04512D_2017-18");
+            if (Directory.Exists(strFolder))
+                Directory.Delete(strFolder, true);
+            DateTimePicker dtpPrintDate = (DateTimePicker)Field(fm, "dtpPrintDate");
+            dtpPrintDate.Value = new DateTime(2018, 5, 15);
+            Assert.Equal(new[] { "Successfully Exported. Do you want to open Path?" }, PrintSample("optForm1612BA", null, null, "TracesForm16_Sample.xls"));
+            Assert.Equal(new[] { "AFZPK7190K_1.html", "BQTPS2201H_2.html" }, Directory.GetFiles(strFolder).Select(Path.GetFileName).OrderBy(s => s));
+            string strPage = File.ReadAllText(Path.Combine(strFolder, "AFZPK7190K_1.html"));
+            Assert.All(new[] { "FORM NO. 16 PART B", "Ramesh Kumar", "2018-19", "1197600.00", "1022600.00", "Rs. 122858.00 has been deducted",
+                "Date: " + dtpPrintDate.Text, "FORM NO. 12BA" }, s => Assert.Contains(s, strPage));
+        }
+
+        [Fact]
+        public void ChallanValidatedThenPrintedAndPaid()
+        {
+            Assert.Equal(new[] { "Successfully validated." }, PrintSample("optChallan", "26Q", "Q3", "26Q_Sample.xls"));
+            ComboBox cmbChallanNo = (ComboBox)Field(fm, "cmbChallanNo");
+            ComboBox cmbTDSCode = (ComboBox)Field(fm, "cmbTDSCode");
+            Assert.Equal(new[] { "1", "2", "3" }, cmbChallanNo.Items.Cast<string>());
+            Assert.Equal("193,194,94A,94B,4BB,94C,94D,4DA,94E,4EE,94F,94G,94H,4IA,4IB,9IA,94J,94K,4LA,LBA,LBB,LBC", string.Join(",", cmbTDSCode.Items.Cast<string>()));
+            Assert.Equal(new[] { "Select Challan Number" }, Click("btnChallanPrint_Click"));
+            cmbChallanNo.SelectedItem = "2";
+            Assert.Equal(new[] { "Select TDS Code" }, Click("btnChallanPrint_Click"));
+            cmbTDSCode.SelectedItem = "94J";
+            Assert.Equal(new[] { "Select option from Companies and Other than Companies " }, Click("btnChallanPrint_Click"));
+            ((RadioButton)Field(fm, "optOtherCompanies")).Checked = true;
+            ((TextBox)Field(fm, "txtBankName")).Text = "State Bank of India, MG Road";
+            Assert.Empty(Click("btnChallanPrint_Click"));
+            string strPage = Page("Challan281_2.html");
+            Assert.All(new[] { "ITNS 281", "(0021) Non-company deductees", "2018-19", "BLRS04512D", "94J", "(200) TDS/TCS payable by taxpayer",
+                "State Bank of India, MG Road", ((DateTimePicker)Field(fm, "dtpChequeDate")).Text, "<td>Total</td><td class=\"n\">15000.00</td>" }, s => Assert.Contains(s, strPage));
+
+            // e-Payment starts ePayment.exe (the launcher stand-in) from beside the program, as Mono finds it.
+            string strLauncher = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../../../stubs/Launcher/bin/Debug/net48/Launcher.exe"));
+            File.Copy(strLauncher, Application.StartupPath + "\\ePayment.exe", true);
+            File.Copy(strLauncher, Path.Combine(Application.StartupPath, "ePayment.exe"), true);
+            File.Delete("Launched.txt");
+            ((RadioButton)Field(fm, "optCompanies")).Checked = true;
+            if (!NetworkInterface.GetIsNetworkAvailable())
+            {
+                Assert.Equal(new[] { "Internet connection not found" }, Click("btnePayment_Click"));
+                return;
+            }
+            Assert.Empty(Click("btnePayment_Click"));
+            Assert.Equal("ePayment.exe\t0020~94J~2018-19~BLRS04512D~Sunrise Software Services Private Limited~No. 12, 3rd Floor~Residency Road~Shanthala Nagar"
+                + "~Bangalore~Karnataka~15~560025~State Bank of India, MG Road~accounts@sunrise.example~9845012345", File.ReadAllText("Launched.txt").TrimEnd());
         }
 
         [Theory]
-        [InlineData(true, "(0020) Company deductees")]
-        [InlineData(false, "(0021) Non-company deductees")]
-        public void ValidatedChallanPrintsAsITNS281(bool blnCompany, string strTaxApplicable)
+        [InlineData("", "Select options for print")]
+        [InlineData("optPaperReturn", "Select Excel File")]
+        [InlineData("optPaperReturn,txtExcelPathPrint", "Select Financial Year ")]
+        [InlineData("optPaperReturn,txtExcelPathPrint,cmbFY1", "Select Form No ")]
+        [InlineData("optPaperReturn,txtExcelPathPrint,cmbFY1,cmbFormNo1", "Select Quarter ")]
+        [InlineData("optForm27D,txtExcelPathPrint,cmbFY1", "Select Quarter ")]
+        public void PrintWithAChoiceMissingSaysWhich(string strChoices, string strMessage)
         {
-            DataSet dsChallanPrint = ReadSample("eTdsWizard", "26Q", "Q3", "26Q_Sample.xls");
-            Assert.Equal(new[] { "1", "2", "3" }, dsChallanPrint.Tables["ChallanDetails"].AsEnumerable().Select(s => s.Field<string>("ChallanDetailRecordNumber")));
-            // What btnChallanPrint_Click hands on for challan 2.
-            DataTable tblChallan1 = dsChallanPrint.Tables["ChallanDetails"].AsEnumerable().Where(s => s.Field<string>("ChallanDetailRecordNumber") == "2").CopyToDataTable();
-            tblChallan1.TableName = "ChallanDetails";
-            foreach (string strColumn in new[] { "TDSCode", "CompanyOtherThanCompany", "ChequeDrownOn", "ChequeDate", "PrintingDate" })
-                tblChallan1.Columns.Add(strColumn);
-            tblChallan1.Rows[0].ItemArray = tblChallan1.Rows[0].ItemArray.Take(15).Concat(new object[] { "94J", blnCompany, "State Bank of India, MG Road", "06/12/2017", "07/12/2017" }).ToArray();
-            DataSet dschallan = dsChallanPrint.Copy();
-            dschallan.Tables.Remove("ChallanDetails");
-            dschallan.Tables.Add(tblChallan1);
-            string strErrorMess = "";
-            Assert.True(new Print(strAppPath).GeneratingForm281Report(dschallan, "BatchHeader", "ChallanDetails", "true", ref strErrorMess), strErrorMess);
-            string strPage = Page("Challan281_2.html");
-            foreach (string strPresent in new[] { "ITNS 281", strTaxApplicable, "2018-19", "BLRS04512D", "94J", "(200) TDS/TCS payable by taxpayer",
-                "State Bank of India, MG Road", "06/12/2017", "07/12/2017", "<td>Total</td><td class=\"n\">15000.00</td>" })
-                Assert.Contains(strPresent, strPage);
+            foreach (object objControl in strChoices.Split(',').Where(s => s != "").Select(s => Field(fm, s)))
+            {
+                if (objControl is RadioButton)
+                    ((RadioButton)objControl).Checked = true;
+                else if (objControl is TextBox)
+                    ((TextBox)objControl).Text = "26Q_Sample.xls";
+                else
+                    ((ComboBox)objControl).SelectedIndex = 0;
+            }
+            Assert.Equal(new[] { strMessage }, Click("btnPaperReturn_Click"));
+        }
 
-            dschallan.Tables["ChallanDetails"].Clear();
-            Assert.False(new Print(strAppPath).GeneratingForm281Report(dschallan, "BatchHeader", "ChallanDetails", "true", ref strErrorMess));
-            Assert.NotEqual("", strErrorMess);
+        [Fact]
+        public void ChallanThatCannotBePrintedGivesTheReason()
+        {
+            DataSet dsData = new DataSet();
+            dsData.Tables.Add("BatchHeader");
+            dsData.Tables.Add("ChallanDetails");
+            string strErrorMess = "";
+            Assert.False(new Print("C:\\eTds1718").GeneratingForm281Report(dsData, "BatchHeader", "ChallanDetails", "true", ref strErrorMess));
+            Assert.Equal("There is no row at position 0.", strErrorMess);
         }
     }
 }
