@@ -436,9 +436,9 @@ namespace eTDSWizard.PrintModule
                         return false;
                     }
                 }
-                // The path separator as on Windows: Java elsewhere splits the class path "C:\eTds1718\..." at its ':'.
-                if (!RunTool("java", "-Dpath.separator=; -jar " + Quote(Path.Combine(strApplicationPath, strTracesJARName)) + " " + Quote(strWorkPath) + " " + Quote(strPDFPath),
-                    "Java is not installed in this machine. Install Java to convert the TRACES files.", "Traces JAR file could not convert the files.", ref strErrorMessage))
+                strErrorMessage = new MiscTools.CommonModule().RunJAR(Path.Combine(strApplicationPath, strTracesJARName), Quote(strWorkPath) + " " + Quote(strPDFPath),
+                    "Java is not installed in this machine. Install Java to convert the TRACES files.", "Traces JAR file could not convert the files.");
+                if (strErrorMessage != "")
                 {
                     return false;
                 }
@@ -463,34 +463,9 @@ namespace eTDSWizard.PrintModule
 
         private bool MergePDF(string strMergeUtility, IEnumerable<string> strFiles, string strOutputFile, ref string strErrorMessage)
         {
-            return RunTool(Path.Combine(strApplicationPath, strMergeUtility), string.Join(" ", strFiles.Select(Quote)) + " cat output " + Quote(strOutputFile),
-                "File Merging utility could not be started.", "File Merging utility could not merge the files.", ref strErrorMessage);
-        }
-
-        /// <summary>
-        /// Runs a program and waits for it; false with the reason when it can't be started or fails.
-        /// </summary>
-        private static bool RunTool(string strFileName, string strArguments, string strNotStarted, string strFailed, ref string strErrorMessage)
-        {
-            try
-            {
-                using (System.Diagnostics.Process prcTool = new System.Diagnostics.Process())
-                {
-                    prcTool.StartInfo.FileName = strFileName;
-                    prcTool.StartInfo.Arguments = strArguments;
-                    prcTool.StartInfo.UseShellExecute = false;
-                    prcTool.StartInfo.CreateNoWindow = true;
-                    prcTool.StartInfo.RedirectStandardError = true;
-                    prcTool.Start();
-                    string strError = prcTool.StandardError.ReadToEnd();
-                    prcTool.WaitForExit();
-                    strErrorMessage = prcTool.ExitCode == 0 ? "" : strFailed + " " + strError.Trim();
-                }
-            }
-            catch (System.ComponentModel.Win32Exception)
-            {
-                strErrorMessage = strNotStarted;
-            }
+            strErrorMessage = new MiscTools.CommonModule().RunProgram(Path.Combine(strApplicationPath, strMergeUtility),
+                string.Join(" ", strFiles.Select(Quote)) + " cat output " + Quote(strOutputFile),
+                "File Merging utility could not be started.", "File Merging utility could not merge the files.");
             return strErrorMessage == "";
         }
 

@@ -1,4 +1,6 @@
 using System;
+using System.ComponentModel;
+using System.Diagnostics;
 using System.IO;
 
 namespace MiscTools
@@ -49,6 +51,41 @@ namespace MiscTools
         public void GenerateLog(string strLogFile, string strLine)
         {
             File.AppendAllText(strLogFile, strLine + Environment.NewLine);
+        }
+
+        /// <summary>
+        /// Runs a program and waits for it: "" when it ran, else strNotStarted when it can't be started, or strFailed and its error output when it fails.
+        /// </summary>
+        public string RunProgram(string strFileName, string strArguments, string strNotStarted, string strFailed)
+        {
+            try
+            {
+                using (Process prcProgram = new Process())
+                {
+                    prcProgram.StartInfo.FileName = strFileName;
+                    prcProgram.StartInfo.Arguments = strArguments;
+                    prcProgram.StartInfo.UseShellExecute = false;
+                    prcProgram.StartInfo.CreateNoWindow = true;
+                    prcProgram.StartInfo.RedirectStandardError = true;
+                    prcProgram.Start();
+                    string strError = prcProgram.StandardError.ReadToEnd();
+                    prcProgram.WaitForExit();
+                    return prcProgram.ExitCode == 0 ? "" : strFailed + " " + strError.Trim();
+                }
+            }
+            catch (Win32Exception)
+            {
+                return strNotStarted;
+            }
+        }
+
+        /// <summary>
+        /// Runs the Java program (java -jar) with the arguments, as RunProgram does.
+        /// </summary>
+        public string RunJAR(string strJARPath, string strArguments, string strNotStarted, string strFailed)
+        {
+            // The path separator as on Windows: Java elsewhere splits the class path "C:\eTds1718\..." at its ':'.
+            return RunProgram("java", "-Dpath.separator=; -jar \"" + strJARPath + "\" " + strArguments, strNotStarted, strFailed);
         }
     }
 }

@@ -242,37 +242,15 @@ namespace eTdsWizard.CreateTextFile
         /// </summary>
         public void ValidateWithJAR(string strFolderName, string strFileName, string strCSIPath, out string strResult)
         {
-            strResult = "";
             string strJARPath = Path.Combine(strApplicationPath, "FVU", "TDS_STANDALONE_FVU_" + GetValidFVUVersion() + ".jar");
             if (!File.Exists(strJARPath))
             {
                 strResult = "File Validation Utility " + Path.GetFileName(strJARPath) + " is missing.";
                 return;
             }
-            try
-            {
-                using (System.Diagnostics.Process prcFVU = new System.Diagnostics.Process())
-                {
-                    // The path separator as on Windows: Java elsewhere splits the class path "C:\eTds1718\FVU\..." at its ':'.
-                    prcFVU.StartInfo.FileName = "java";
-                    prcFVU.StartInfo.Arguments = "-Dpath.separator=; -jar \"" + strJARPath + "\" \"" + Path.Combine(strFolderName, strFileName) + "\" \"" + strFolderName + "\""
-                        + (string.IsNullOrEmpty(strCSIPath) ? "" : " \"" + strCSIPath + "\"");
-                    prcFVU.StartInfo.UseShellExecute = false;
-                    prcFVU.StartInfo.CreateNoWindow = true;
-                    prcFVU.StartInfo.RedirectStandardError = true;
-                    prcFVU.Start();
-                    string strError = prcFVU.StandardError.ReadToEnd();
-                    prcFVU.WaitForExit();
-                    if (prcFVU.ExitCode != 0)
-                    {
-                        strResult = "File Validation Utility could not validate the file. " + strError.Trim();
-                    }
-                }
-            }
-            catch (System.ComponentModel.Win32Exception)
-            {
-                strResult = "Java is not installed in this machine. Install Java to validate the eTds file.";
-            }
+            strResult = new MiscTools.CommonModule().RunJAR(strJARPath, "\"" + Path.Combine(strFolderName, strFileName) + "\" \"" + strFolderName + "\""
+                + (string.IsNullOrEmpty(strCSIPath) ? "" : " \"" + strCSIPath + "\""), "Java is not installed in this machine. Install Java to validate the eTds file.",
+                "File Validation Utility could not validate the file.");
         }
 
         /// <summary>
