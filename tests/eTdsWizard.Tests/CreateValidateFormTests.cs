@@ -27,9 +27,7 @@ namespace eTdsWizard.Tests
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
             strApp = Path.Combine(strRoot, "C:\\eTds1718");
-            Directory.CreateDirectory(Path.Combine(strApp, "FVU"));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "FVU", "bin", "TDS_STANDALONE_FVU_5.7.jar"),
-                Path.Combine(strApp, "FVU", "TDS_STANDALONE_FVU_5.7.jar"));
+            StubLayout.InstallFVU(strApp);
             // As run.sh lays them out: Application.StartupPath + "\DemoCS.sys" is a file of that name beside the program's folder.
             foreach (string strDemo in new[] { "DemoCS.sys", "DemoCSI.sys" })
                 File.Copy(Path.Combine(Application.StartupPath, strDemo), Application.StartupPath + "\\" + strDemo, true);

@@ -148,7 +148,7 @@ namespace eTdsWizard.Tests
                 "State Bank of India, MG Road", ((DateTimePicker)Field(fm, "dtpChequeDate")).Text, "<td>Total</td><td class=\"n\">15000.00</td>" }, s => Assert.Contains(s, strPage));
 
             // e-Payment starts ePayment.exe (the launcher stand-in) from beside the program, as Mono finds it.
-            string strLauncher = Path.GetFullPath(Path.Combine(Application.StartupPath, "../../../../../stubs/Launcher/bin/Debug/net48/Launcher.exe"));
+            string strLauncher = Path.Combine(Application.StartupPath, "Launcher.exe");
             File.Copy(strLauncher, Application.StartupPath + "\\ePayment.exe", true);
             File.Copy(strLauncher, Path.Combine(Application.StartupPath, "ePayment.exe"), true);
             File.Delete("Launched.txt");

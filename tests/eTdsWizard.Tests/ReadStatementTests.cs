@@ -26,9 +26,7 @@ namespace eTdsWizard.Tests
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
             strReadFolder = Path.Combine(strApp, "bin\\ReadFVU");
-            Directory.CreateDirectory(Path.Combine(strApp, "FVU"));
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "FVU", "bin", "TDS_STANDALONE_FVU_5.7.jar"),
-                Path.Combine(strApp, "FVU", "TDS_STANDALONE_FVU_5.7.jar"));
+            StubLayout.InstallFVU(strApp);
         }
 
         public void Dispose()

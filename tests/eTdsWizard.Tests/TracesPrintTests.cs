@@ -31,7 +31,7 @@ namespace eTdsWizard.Tests
                 Directory.CreateDirectory(strDir);
                 Process.Start("ln", "-s /usr/bin/pdftk \"" + Path.Combine(strDir, "pdftk.exe") + "\"").WaitForExit();
             }
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "stubs", "TracesPdfConverter", "bin", "TRACES-PDF-CONVERTERV1.4L.jar"),
+            File.Copy(StubLayout.StubPath("TracesPdfConverter", "bin", "TRACES-PDF-CONVERTERV1.4L.jar"),
                 Path.Combine(strApp, "TRACES-PDF-CONVERTERV1.4L.jar"));
             printObj = new Print(strApp);
         }
