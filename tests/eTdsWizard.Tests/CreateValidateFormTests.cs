@@ -1,15 +1,13 @@
 using System;
-using System.Collections.Generic;
-using System.ComponentModel;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using eTDSWizard.WinForm;
 using eTDSWizard1617;
 using Xunit;
+using static eTdsWizard.Tests.WindowDriver;
 
 namespace eTdsWizard.Tests
 {
@@ -31,15 +29,12 @@ namespace eTdsWizard.Tests
             // As run.sh lays them out: Application.StartupPath + "\DemoCS.sys" is a file of that name beside the program's folder.
             foreach (string strDemo in new[] { "DemoCS.sys", "DemoCSI.sys" })
                 File.Copy(Path.Combine(Application.StartupPath, strDemo), Application.StartupPath + "\\" + strDemo, true);
-            frmLicense fL = new frmLicense();
-            fL.Show();
-            typeof(frmLicense).GetMethod("btnDemo_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fL, new object[] { null, EventArgs.Empty });
-            fm = (frmMainForm)Application.OpenForms["frmMainForm"];
-            typeof(frmMainForm).GetField("strApplicationPath", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(fm, strApp);
-            ((ComboBox)Field("cmbFY")).SelectedItem = "2017-18";
-            ((ComboBox)Field("cmbFormNo")).SelectedItem = "26Q";
-            ((ComboBox)Field("cmbQuarter")).SelectedItem = "Q3";
-            ((TextBox)Field("txtExcelFilePath")).Text = CreateStatementTests.CopySample("26Q_Sample.xls", "26Q_Sample.xls");
+            fm = StartUnlicensed();
+            SetField(fm, "strApplicationPath", strApp);
+            ((ComboBox)Field(fm, "cmbFY")).SelectedItem = "2017-18";
+            ((ComboBox)Field(fm, "cmbFormNo")).SelectedItem = "26Q";
+            ((ComboBox)Field(fm, "cmbQuarter")).SelectedItem = "Q3";
+            ((TextBox)Field(fm, "txtExcelFilePath")).Text = CreateStatementTests.CopySample("26Q_Sample.xls", "26Q_Sample.xls");
         }
 
         public void Dispose()
@@ -49,60 +44,26 @@ namespace eTdsWizard.Tests
             Directory.Delete(strRoot, true);
         }
 
-        private object Field(string strName)
-        {
-            return typeof(frmMainForm).GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(fm);
-        }
-
-        /// <summary>
-        /// Runs the handler, closing each message box it shows (answering No); gives back their texts. A document or folder it
-        /// opens ends in Mono's Process.Start failure, which is let pass.
-        /// </summary>
-        private string[] Click(string strHandler)
-        {
-            List<string> lstMessages = new List<string>();
-            using (System.Windows.Forms.Timer tmrClose = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                tmrClose.Tick += (s, e) =>
-                {
-                    foreach (Form frmBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        lstMessages.Add((string)frmBox.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(frmBox));
-                        frmBox.Close();
-                    }
-                };
-                tmrClose.Start();
-                try
-                {
-                    typeof(frmMainForm).GetMethod(strHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fm, new object[] { null, null });
-                }
-                catch (TargetInvocationException ex) when (ex.InnerException is Win32Exception)
-                {
-                }
-            }
-            return lstMessages.ToArray();
-        }
-
         [Fact]
         public void DemoCreateCopiesTheDemoStatementAndValidateAcceptsIt()
         {
-            Assert.Equal(new[] { "Demo Version.... Sample eTds file will get created.", "File successfully created" }, Click("btnCreateeTds_Click"));
+            Assert.Equal(new[] { "Demo Version.... Sample eTds file will get created.", "File successfully created" }, Click(fm, "btnCreateeTds_Click"));
             string strFolder = Path.Combine(strApp, "Demo Company Corporation201415", "26Q");
             Assert.Equal(File.ReadAllText(Path.Combine(Application.StartupPath, "DemoFVU.sys")), File.ReadAllText(Path.Combine(strFolder, "Form26Q3.txt")));
-            TextBox txtCSIFile = (TextBox)Field("txtCSIFile");
+            TextBox txtCSIFile = (TextBox)Field(fm, "txtCSIFile");
             Assert.Equal(Path.Combine(strFolder, "BLRT05604E.csi"), txtCSIFile.Text);
             Assert.Equal(File.ReadAllText(Path.Combine(Application.StartupPath, "DemoCSI.sys")), File.ReadAllText(txtCSIFile.Text));
             // Download CSI does nothing in demo mode.
-            Assert.Empty(Click("btnDownloadCSI_Click"));
+            Assert.Empty(Click(fm, "btnDownloadCSI_Click"));
             Assert.Equal(Path.Combine(strFolder, "BLRT05604E.csi"), txtCSIFile.Text);
 
-            Assert.Empty(Click("btnValidateeTds_Click"));
+            Assert.Empty(Click(fm, "btnValidateeTds_Click"));
             Assert.True(File.Exists(Path.Combine(strFolder + "\\FVU For Submission", "Form26Q3.fvu")));
             Assert.True(File.Exists(Path.Combine(strFolder + "\\FVU For Submission", "27A_BLRT05604E_26Q_Q3_201415.pdf")));
             Assert.Equal(File.ReadAllBytes(Path.Combine(Application.StartupPath, "DemoCS.sys")), File.ReadAllBytes(Path.Combine(strFolder, "Form26Q3_ControlSheet.xls")));
-            Assert.True(((Button)Field("btnDNF")).Enabled);
-            Assert.True(((LinkLabel)Field("lnkOpen27A")).Enabled);
-            Assert.Equal("Open Response File", ((LinkLabel)Field("lnkOpenErrorFile")).Text);
+            Assert.True(((Button)Field(fm, "btnDNF")).Enabled);
+            Assert.True(((LinkLabel)Field(fm, "lnkOpen27A")).Enabled);
+            Assert.Equal("Open Response File", ((LinkLabel)Field(fm, "lnkOpenErrorFile")).Text);
             Assert.False(File.Exists(strApp + "\\Interop.eTdsSuccess.dll"));
         }
 
@@ -112,18 +73,25 @@ namespace eTdsWizard.Tests
             Program.blnIsDemoVersion = false;
             string strBackup = Path.Combine(strRoot, "Backup");
             Directory.CreateDirectory(strBackup);
-            ((TextBox)Field("txtAutoBackUpPath")).Text = strBackup;
+            ((TextBox)Field(fm, "txtAutoBackUpPath")).Text = strBackup;
             string strFolder = Path.Combine(strApp, "SunriseSoftwareServicesPrivateLimited201718", "26Q");
 
-            Assert.Equal(new[] { "The statement " + Path.Combine(strFolder, "Frm26Q3.txt") + " is created: 3 challan(s), 5 deductee record(s)." }, Click("btnCreateeTds_Click"));
+            Assert.Equal(new[] { "The statement " + Path.Combine(strFolder, "Frm26Q3.txt") + " is created: 3 challan(s), 5 deductee record(s)." }, Click(fm, "btnCreateeTds_Click"));
             // Its challans are paid in the bank: the CSI file is asked for.
-            Assert.True(((Button)Field("btnBrowseCSI")).Enabled);
-            Assert.Equal(new[] { "Please select CSI file." }, Click("btnValidateeTds_Click"));
+            Assert.True(((Button)Field(fm, "btnBrowseCSI")).Enabled);
+            Assert.Equal(new[] { "Please select CSI file." }, Click(fm, "btnValidateeTds_Click"));
             string strCSI = Path.Combine(strRoot, "BLRS04512D.csi");
+            ((TextBox)Field(fm, "txtCSIFile")).Text = strCSI;
+            // Rejected by the FVU (a challan not in the CSI file): no copy for submission, no back-up, no success log.
+            File.WriteAllText(strCSI, "0510308^07112017^00123^6000.00\n");
+            Assert.Empty(Click(fm, "btnValidateeTds_Click"));
+            Assert.Equal("Open Error File", ((LinkLabel)Field(fm, "lnkOpenErrorFile")).Text);
+            Assert.False(Directory.Exists(strFolder + "\\FVU For Submission"));
+            Assert.Empty(Directory.GetFileSystemEntries(strBackup));
+            Assert.False(File.Exists(strApp + "\\Interop.eTdsSuccess.dll"));
             File.WriteAllText(strCSI, "0510308^07112017^00123^6000.00\n0004329^07122017^00456^15000.00\n0510308^05012018^00789^10000.00\n");
-            ((TextBox)Field("txtCSIFile")).Text = strCSI;
 
-            Assert.Empty(Click("btnValidateeTds_Click"));
+            Assert.Empty(Click(fm, "btnValidateeTds_Click"));
             Assert.True(File.Exists(Path.Combine(strFolder + "\\FVU For Submission", "Frm26Q3.fvu")));
             Assert.Equal(File.ReadAllBytes(Path.Combine(strApp, "ControlSheet.xls")), File.ReadAllBytes(Path.Combine(strFolder, "Frm26Q3_ControlSheet.xls")));
             Assert.True(File.Exists(strBackup + "\\BLRS04512D_2017-18_Q3\\FVU For Submission\\Frm26Q3.fvu"));
@@ -133,18 +101,18 @@ namespace eTdsWizard.Tests
         [Fact]
         public void OutputLinksAndPanelsOpenTheValidationsOutputs()
         {
-            Click("btnCreateeTds_Click");
+            Click(fm, "btnCreateeTds_Click");
             string strFolder = Path.Combine(strApp, "Demo Company Corporation201415", "26Q");
             File.WriteAllText(Path.Combine(strFolder, "BLRT05604E.csi"), "0510308^07112014^00123^6000.00\n");
-            Click("btnValidateeTds_Click");
-            Assert.Equal("Open Error File", ((LinkLabel)Field("lnkOpenErrorFile")).Text);
-            Assert.False(((LinkLabel)Field("lnkOpen27A")).Enabled);
-            Assert.Empty(Click("pnlResponseClick"));
+            Click(fm, "btnValidateeTds_Click");
+            Assert.Equal("Open Error File", ((LinkLabel)Field(fm, "lnkOpenErrorFile")).Text);
+            Assert.False(((LinkLabel)Field(fm, "lnkOpen27A")).Enabled);
+            Assert.Empty(Click(fm, "pnlResponseClick"));
             File.Delete(Path.Combine(strFolder, "Form26Q3err.html"));
-            Assert.Equal(new[] { "Error file is not yet created" }, Click("lnkOpenErrorFile_LinkClicked"));
+            Assert.Equal(new[] { "Error file is not yet created" }, Click(fm, "lnkOpenErrorFile_LinkClicked"));
 
             File.Copy(Path.Combine(Application.StartupPath, "DemoCSI.sys"), Path.Combine(strFolder, "BLRT05604E.csi"), true);
-            Click("btnValidateeTds_Click");
+            Click(fm, "btnValidateeTds_Click");
             // Found, each output is opened (Form 27A after asking for Adobe Reader); gone, each link says so.
             string[][] strOutputs = {
                 new[] { "lnkFindeTds_LinkClicked", "pnleTdsClick", "", "eTDS File is not yet created" },
@@ -155,15 +123,15 @@ namespace eTdsWizard.Tests
             foreach (string[] strOutput in strOutputs)
             {
                 string[] strOpened = strOutput[2].StartsWith("27A_") ? strAsk : new string[0];
-                Assert.Equal(strOpened, Click(strOutput[0]));
-                Assert.Equal(strOpened, Click(strOutput[1]));
+                Assert.Equal(strOpened, Click(fm, strOutput[0]));
+                Assert.Equal(strOpened, Click(fm, strOutput[1]));
             }
             foreach (string[] strOutput in strOutputs.Reverse())
             {
                 if (strOutput[2] == "") Directory.Delete(strFolder, true);
                 else File.Delete(Path.Combine(strFolder, strOutput[2]));
-                Assert.Equal(new[] { strOutput[3] }, Click(strOutput[0]));
-                Assert.Equal(new[] { strOutput[3] }, Click(strOutput[1]));
+                Assert.Equal(new[] { strOutput[3] }, Click(fm, strOutput[0]));
+                Assert.Equal(new[] { strOutput[3] }, Click(fm, strOutput[1]));
             }
         }
     }

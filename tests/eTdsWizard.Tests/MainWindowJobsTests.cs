@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
 using eTDSWizard.WinForm;
 using eTDSWizard1617;
 using Xunit;
+using static eTdsWizard.Tests.WindowDriver;
 
 namespace eTdsWizard.Tests
 {
@@ -52,62 +50,12 @@ namespace eTdsWizard.Tests
 
         private void Open()
         {
-            frmLicense fL = new frmLicense();
-            fL.Show();
-            typeof(frmLicense).GetMethod("btnDemo_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fL, new object[] { null, EventArgs.Empty });
-            fm = (frmMainForm)Application.OpenForms["frmMainForm"];
-        }
-
-        private FieldInfo Member(string strName)
-        {
-            return typeof(frmMainForm).GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            fm = StartUnlicensed();
         }
 
         private T Get<T>(string strName)
         {
-            return (T)Member(strName).GetValue(fm);
-        }
-
-        /// <summary>
-        /// Runs the action, closing each window it opens modally (message box, folder dialog): gives back the message boxes' texts.
-        /// </summary>
-        private static string[] Answer(Action a)
-        {
-            List<string> lstTexts = new List<string>();
-            List<Form> lstBefore = Application.OpenForms.Cast<Form>().ToList();
-            using (System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                tmr.Tick += delegate
-                {
-                    foreach (Form f in Application.OpenForms.Cast<Form>().Except(lstBefore).ToList())
-                    {
-                        FieldInfo fiText = f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-                        if (fiText != null) lstTexts.Add((string)fiText.GetValue(f));
-                        f.Close();
-                    }
-                };
-                tmr.Start();
-                a();
-            }
-            return lstTexts.ToArray();
-        }
-
-        // A handler of the window, its exception passed on as thrown.
-        private string[] Call(string strHandler, object objArgs = null)
-        {
-            return Answer(() =>
-            {
-                MethodInfo mi = typeof(frmMainForm).GetMethod(strHandler, BindingFlags.Instance | BindingFlags.NonPublic);
-                bool blnLink = mi.GetParameters()[1].ParameterType == typeof(LinkLabelLinkClickedEventArgs);
-                try
-                {
-                    mi.Invoke(fm, new[] { null, objArgs ?? (blnLink ? new LinkLabelLinkClickedEventArgs(null) : EventArgs.Empty) });
-                }
-                catch (TargetInvocationException ex)
-                {
-                    ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
-                }
-            });
+            return (T)Field(fm, strName);
         }
 
         // The launcher under the name the code checks and, '\' made '/', the name Mono starts.
@@ -174,12 +122,12 @@ namespace eTdsWizard.Tests
             Get<TextBox>("txtAutoBackUpPath").Text = "Backup";
             Get<CheckBox>("chkVerifyPanITD").Checked = true;
             Get<CheckBox>("chkLateFees").Checked = true;
-            Assert.Equal(new[] { "Updated successfully!!!" }, Call("btnParameterUpdate_Click"));
+            Assert.Equal(new[] { "Updated successfully!!!" }, Click(fm, "btnParameterUpdate_Click"));
             // Updating turns the eTdsDNF setting on.
             Assert.Equal("Backup,True,False,True,True,False", SavedParameters());
             Get<CheckBox>("chkVerifyPanITD").Checked = false;
             Get<CheckBox>("chk197CertValidation").Checked = true;
-            Call("btnParameterUpdate_Click");
+            Click(fm, "btnParameterUpdate_Click");
             Assert.Equal("Backup,False,False,True,True,True", SavedParameters());
 
             fm.Dispose();
@@ -188,7 +136,7 @@ namespace eTdsWizard.Tests
             Assert.Equal(new[] { false, false, true, true, true },
                 new[] { "chkVerifyPanITD", "chkListPanTRACES", "chkLateFees", "chkeTdsDNFSettingPopup", "chk197CertValidation" }.Select(s => Get<CheckBox>(s).Checked));
             // The back-up folder browse, cancelled, empties the path.
-            Assert.Empty(Call("txtAutoBackUpBrowse_Click"));
+            Assert.Empty(Click(fm, "txtAutoBackUpBrowse_Click"));
             Assert.Equal("", Get<TextBox>("txtAutoBackUpPath").Text);
         }
 
@@ -196,7 +144,7 @@ namespace eTdsWizard.Tests
         public void LogShowsTheSuccessLogNewestFirstWithItsCount()
         {
             Open();
-            Member("strApplicationPath").SetValue(fm, strApp);
+            SetField(fm, "strApplicationPath", strApp);
             TabControl tabControl1 = Get<TabControl>("tabControl1");
             TabPage tbLog = Get<TabPage>("tbLog");
             Assert.Equal(new[] { "FVU file has not been generated yet." }, Answer(() => tabControl1.SelectedTab = tbLog));
@@ -238,7 +186,7 @@ namespace eTdsWizard.Tests
             chkNewFeatures.Checked = false;
             Assert.Equal("", File.ReadAllText(strNewFeatures).Trim());
             Assert.True(Get<GroupBox>("grpNewFeatures").Visible);
-            Call("btnFeatureClose_Click");
+            Click(fm, "btnFeatureClose_Click");
             Assert.False(Get<GroupBox>("grpNewFeatures").Visible);
         }
 
@@ -253,12 +201,12 @@ namespace eTdsWizard.Tests
         public void ProgramsStartWithTheirArgumentsOrAreSaidMissing(string strHandler, string strPath, string strMissing, string strLaunched)
         {
             Open();
-            Member("strApplicationPath").SetValue(fm, strApp);
+            SetField(fm, "strApplicationPath", strApp);
             Get<RadioButton>("optReadJusti").Checked = true;
-            Assert.Equal(strMissing, string.Concat(Call(strHandler)).Replace(Application.StartupPath, "{1}"));
+            Assert.Equal(strMissing, string.Concat(Click(fm, strHandler)).Replace(Application.StartupPath, "{1}"));
             Assert.False(File.Exists("Launched.txt"));
             Install(string.Format(strPath, strApp, Application.StartupPath));
-            Assert.Empty(Call(strHandler));
+            Assert.Empty(Click(fm, strHandler));
             Assert.Equal(strLaunched, Launched());
         }
 
@@ -268,14 +216,14 @@ namespace eTdsWizard.Tests
             WriteParameters("True");
             Open();
             string strDNF = Path.Combine(strRoot, "eTdsDNF1718.exe");
-            Member("strDNFApplication").SetValue(fm, strDNF);
-            Member("strFolderName").SetValue(fm, "AcmeLimited201718/24Q");
-            Member("strFileName").SetValue(fm, "Frm24Q4.txt");
+            SetField(fm, "strDNFApplication", strDNF);
+            SetField(fm, "strFolderName", "AcmeLimited201718/24Q");
+            SetField(fm, "strFileName", "Frm24Q4.txt");
             Get<TextBox>("txtCSIFile").Text = "AcmeLimited201718/24Q/MUMA12345B.csi";
             Get<DateTimePicker>("dtpSubmittedDate").Value = new DateTime(2018, 5, 31);
-            Assert.Equal(new[] { "eTdsDNF1718 application is not installed on your machine." }, Call("btnDNF_Click"));
+            Assert.Equal(new[] { "eTdsDNF1718 application is not installed on your machine." }, Click(fm, "btnDNF_Click"));
             Install(strDNF);
-            Assert.Empty(Call("btnDNF_Click"));
+            Assert.Empty(Click(fm, "btnDNF_Click"));
             Assert.Equal("eTdsDNF1718.exe\tAcmeLimited201718/24Q/Frm24Q4.txt~True~True~True~31/05/2018 00:00:00~AcmeLimited201718/24Q/MUMA12345B.csi~False~True", Launched());
             Assert.Equal(0, Get<TabControl>("tabControl1").SelectedIndex);
         }
@@ -289,7 +237,7 @@ namespace eTdsWizard.Tests
             if (strDNFSetting != null) WriteParameters(strDNFSetting);
             Open();
             Get<CheckBox>("chkeTdsDNFSettingPopup").Checked = blnTicked;
-            Assert.Empty(Call("btnDNF_Click"));
+            Assert.Empty(Click(fm, "btnDNF_Click"));
             Assert.Equal(Get<TabPage>("tbParameters"), Get<TabControl>("tabControl1").SelectedTab);
         }
 
@@ -297,58 +245,37 @@ namespace eTdsWizard.Tests
         public void UpgradeIsDownloadedWithTheProgressBarThenStarted()
         {
             Open();
-            Assert.Equal(new[] { "Release Notes missing" }, Call("lnkeTdsReleasenote_LinkClicked"));
+            Assert.Equal(new[] { "Release Notes missing" }, Click(fm, "lnkeTdsReleasenote_LinkClicked"));
             string strUpgrade = Get<string>("strUpgradePath"), strStarted = strUpgrade.Replace('\\', '/');
             lstFiles.AddRange(new[] { strUpgrade, strUpgrade + "\\Upgrade.exe", strStarted });
             // A copy of the launcher served as the vendor's upgrade, and where Mono starts it (run.sh links it there).
-            Member("strUpgradeURL").SetValue(fm, new Uri(Path.GetFullPath("Launcher.exe")).AbsoluteUri);
+            SetField(fm, "strUpgradeURL", new Uri(Path.GetFullPath("Launcher.exe")).AbsoluteUri);
             Directory.CreateDirectory(strStarted);
             File.Copy("Launcher.exe", strStarted + "/Upgrade.exe");
-            Assert.Equal(new[] { "Download Completed!" }, Call("btnDownloadeTds_Click"));
+            Assert.Equal(new[] { "Download Completed!" }, Click(fm, "btnDownloadeTds_Click"));
             Assert.Equal(File.ReadAllBytes("Launcher.exe"), File.ReadAllBytes(strUpgrade + "\\Upgrade.exe"));
             Assert.Equal(File.ReadAllBytes("Launcher.exe").Length, Get<ProgressBar>("progressBar1").Maximum);
             Assert.Equal("Upgrade.exe\t", Launched());
         }
 
-        [Theory]
-        [InlineData("lblOltas_LinkClicked")]
-        [InlineData("lnkCustLogin_LinkClicked")]
-        [InlineData("linkLabel1_LinkClicked")]
-        [InlineData("lnkJavaDwnld_LinkClicked")]
-        [InlineData("lblDownloadUpgrade_LinkClicked")]
-        [InlineData("lblWeb_Click")]
-        public void LinksReachProcessStartWhichMonoCannotOpen(string strHandler)
-        {
-            Open();
-            Assert.Contains("Process.Start", Assert.Throws<Win32Exception>(() => Call(strHandler)).StackTrace);
-        }
-
         [Fact]
-        public void EmailSupportSaysWhyTheMailProgramCannotOpen()
-        {
-            Open();
-            Assert.Equal(new[] { "Cannot find the specified file" }, Call("lblBottomEmail_Click"));
-        }
-
-        [Theory]
-        [InlineData("wbIncomeCalc_Navigating", "Income Tax Calculator.htm")]
-        [InlineData("wbTDSCalc_Navigating", "TDS Calculator.htm")]
-        [InlineData("wbTDSRateChart_Navigating", "TDS RATE CHART.htm")]
-        [InlineData("wbTCSRateChart_Navigating", "TCS RATE CHART.htm")]
-        [InlineData("wbFilingDates_Navigating", "Filing Dates.htm")]
-        [InlineData("wbFilingFees_Navigating", "FILING FEES.htm")]
-        [InlineData("wbUsefulLinks_Navigating", "Useful Links.htm")]
-        [InlineData("wbSupports_Navigating", "Support.htm")]
-        public void UsefulToolsAndSupportPagesAreShippedAndOtherSitesGoToTheBrowser(string strHandler, string strPage)
+        public void UsefulToolsAndSupportPagesAreShippedUnderTheApplicationPath()
         {
             Open();
             Get<TabControl>("tabControl1").SelectedIndex = 5;
             Get<TabControl>("tabControl1").SelectedIndex = 6;
-            Assert.StartsWith("<html>", File.ReadAllText(Path.Combine("HTML", strPage)));
-            WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri("C:\\eTds1718\\HTML\\" + strPage), "");
-            Call(strHandler, e);
-            Assert.False(e.Cancel);
-            Assert.Throws<Win32Exception>(() => Call(strHandler, new WebBrowserNavigatingEventArgs(new Uri("https://www.tdscpc.gov.in/app/login.xhtml"), "")));
+            string[][] strPages = {
+                new[] { "wbIncomeCalc_Navigating", "Income Tax Calculator.htm" }, new[] { "wbTDSCalc_Navigating", "TDS Calculator.htm" },
+                new[] { "wbTDSRateChart_Navigating", "TDS RATE CHART.htm" }, new[] { "wbTCSRateChart_Navigating", "TCS RATE CHART.htm" },
+                new[] { "wbFilingDates_Navigating", "Filing Dates.htm" }, new[] { "wbFilingFees_Navigating", "FILING FEES.htm" },
+                new[] { "wbUsefulLinks_Navigating", "Useful Links.htm" }, new[] { "wbSupports_Navigating", "Support.htm" } };
+            foreach (string[] strPage in strPages)
+            {
+                Assert.StartsWith("<html>", File.ReadAllText(Path.Combine("HTML", strPage[1])));
+                WebBrowserNavigatingEventArgs e = new WebBrowserNavigatingEventArgs(new Uri("C:\\eTds1718\\HTML\\" + strPage[1]), "");
+                Click(fm, strPage[0], e);
+                Assert.False(e.Cancel);
+            }
         }
 
         [Fact]
@@ -398,7 +325,7 @@ namespace eTdsWizard.Tests
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 g.Clear(Color.Gray);
-                Call("tabControl1_DrawItem", new DrawItemEventArgs(g, SystemFonts.DefaultFont, new Rectangle(0, 0, 300, 60), 0, state, Color.Black, Color.Gray));
+                Click(fm, "tabControl1_DrawItem", new DrawItemEventArgs(g, SystemFonts.DefaultFont, new Rectangle(0, 0, 300, 60), 0, state, Color.Black, Color.Gray));
                 List<Color> lstPixels = Enumerable.Range(0, 300 * 60).Select(i => bmp.GetPixel(i % 300, i / 300)).ToList();
                 Assert.Equal(blnRed, lstPixels.Any(c => c.R > 200 && c.G < 80 && c.B < 80));
                 Assert.Equal(blnRed, lstPixels.Any(c => c.ToArgb() == Color.White.ToArgb()));

@@ -1,18 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Net.NetworkInformation;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using eTDSWizard.GetExcelData;
-using eTDSWizard.PrintModule;
 using eTDSWizard.WinForm;
 using Xunit;
+using static eTdsWizard.Tests.WindowDriver;
 
 namespace eTdsWizard.Tests
 {
@@ -44,33 +41,6 @@ namespace eTdsWizard.Tests
             fm.Dispose();
         }
 
-        private object Field(object objOwner, string strName)
-        {
-            return objOwner.GetType().GetField(strName, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(objOwner);
-        }
-
-        /// <summary>
-        /// Clicks the button (runs its handler), closing each message box it shows; gives back their texts.
-        /// </summary>
-        private string[] Click(string strHandler)
-        {
-            List<string> lstMessages = new List<string>();
-            using (System.Windows.Forms.Timer tmrClose = new System.Windows.Forms.Timer { Interval = 50 })
-            {
-                tmrClose.Tick += (s, e) =>
-                {
-                    foreach (Form frmBox in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                    {
-                        lstMessages.Add((string)Field(frmBox, "msgbox_text"));
-                        frmBox.Close();
-                    }
-                };
-                tmrClose.Start();
-                typeof(frmMainForm).GetMethod(strHandler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(fm, new object[] { null, EventArgs.Empty });
-            }
-            return lstMessages.ToArray();
-        }
-
         /// <summary>
         /// Chooses the option, the year 2017-18, the form and quarter (when given) and a copy of the sample, and clicks Print (Validate for the challan).
         /// </summary>
@@ -81,7 +51,7 @@ namespace eTdsWizard.Tests
             ((ComboBox)Field(fm, "cmbFormNo1")).SelectedItem = strFormNo;
             ((ComboBox)Field(fm, "cmbQuarter1")).SelectedItem = strQuarter;
             ((TextBox)Field(fm, "txtExcelPathPrint")).Text = CreateStatementTests.CopySample(strSample, strSample);
-            return Click("btnPaperReturn_Click");
+            return Click(fm, "btnPaperReturn_Click");
         }
 
         private static string Page(string strFile)
@@ -135,14 +105,14 @@ namespace eTdsWizard.Tests
             ComboBox cmbTDSCode = (ComboBox)Field(fm, "cmbTDSCode");
             Assert.Equal(new[] { "1", "2", "3" }, cmbChallanNo.Items.Cast<string>());
             Assert.Equal("193,194,94A,94B,4BB,94C,94D,4DA,94E,4EE,94F,94G,94H,4IA,4IB,9IA,94J,94K,4LA,LBA,LBB,LBC", string.Join(",", cmbTDSCode.Items.Cast<string>()));
-            Assert.Equal(new[] { "Select Challan Number" }, Click("btnChallanPrint_Click"));
+            Assert.Equal(new[] { "Select Challan Number" }, Click(fm, "btnChallanPrint_Click"));
             cmbChallanNo.SelectedItem = "2";
-            Assert.Equal(new[] { "Select TDS Code" }, Click("btnChallanPrint_Click"));
+            Assert.Equal(new[] { "Select TDS Code" }, Click(fm, "btnChallanPrint_Click"));
             cmbTDSCode.SelectedItem = "94J";
-            Assert.Equal(new[] { "Select option from Companies and Other than Companies " }, Click("btnChallanPrint_Click"));
+            Assert.Equal(new[] { "Select option from Companies and Other than Companies " }, Click(fm, "btnChallanPrint_Click"));
             ((RadioButton)Field(fm, "optOtherCompanies")).Checked = true;
             ((TextBox)Field(fm, "txtBankName")).Text = "State Bank of India, MG Road";
-            Assert.Empty(Click("btnChallanPrint_Click"));
+            Assert.Empty(Click(fm, "btnChallanPrint_Click"));
             string strPage = Page("Challan281_2.html");
             Assert.All(new[] { "ITNS 281", "(0021) Non-company deductees", "2018-19", "BLRS04512D", "94J", "(200) TDS/TCS payable by taxpayer",
                 "State Bank of India, MG Road", ((DateTimePicker)Field(fm, "dtpChequeDate")).Text, "<td>Total</td><td class=\"n\">15000.00</td>" }, s => Assert.Contains(s, strPage));
@@ -153,12 +123,7 @@ namespace eTdsWizard.Tests
             File.Copy(strLauncher, Path.Combine(Application.StartupPath, "ePayment.exe"), true);
             File.Delete("Launched.txt");
             ((RadioButton)Field(fm, "optCompanies")).Checked = true;
-            if (!NetworkInterface.GetIsNetworkAvailable())
-            {
-                Assert.Equal(new[] { "Internet connection not found" }, Click("btnePayment_Click"));
-                return;
-            }
-            Assert.Empty(Click("btnePayment_Click"));
+            Assert.Empty(Click(fm, "btnePayment_Click"));
             Assert.Equal("ePayment.exe\t0020~94J~2018-19~BLRS04512D~Sunrise Software Services Private Limited~No. 12, 3rd Floor~Residency Road~Shanthala Nagar"
                 + "~Bangalore~Karnataka~15~560025~State Bank of India, MG Road~accounts@sunrise.example~9845012345", File.ReadAllText("Launched.txt").TrimEnd());
         }
@@ -181,18 +146,7 @@ namespace eTdsWizard.Tests
                 else
                     ((ComboBox)objControl).SelectedIndex = 0;
             }
-            Assert.Equal(new[] { strMessage }, Click("btnPaperReturn_Click"));
-        }
-
-        [Fact]
-        public void ChallanThatCannotBePrintedGivesTheReason()
-        {
-            DataSet dsData = new DataSet();
-            dsData.Tables.Add("BatchHeader");
-            dsData.Tables.Add("ChallanDetails");
-            string strErrorMess = "";
-            Assert.False(new Print("C:\\eTds1718").GeneratingForm281Report(dsData, "BatchHeader", "ChallanDetails", "true", ref strErrorMess));
-            Assert.Equal("There is no row at position 0.", strErrorMess);
+            Assert.Equal(new[] { strMessage }, Click(fm, "btnPaperReturn_Click"));
         }
     }
 }

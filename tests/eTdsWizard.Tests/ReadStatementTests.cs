@@ -1,10 +1,8 @@
 using System;
-using System.ComponentModel;
 using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
@@ -14,6 +12,7 @@ using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using TRACES;
 using Xunit;
+using static eTdsWizard.Tests.WindowDriver;
 
 namespace eTdsWizard.Tests
 {
@@ -190,15 +189,8 @@ namespace eTdsWizard.Tests
             string strExport = Path.Combine(Application.StartupPath, "PANVerifiedData.xls");
             using (frmTRACES frmTraces = new frmTRACES())
             {
-                ((DataGridView)typeof(frmTRACES).GetField("dtGridPanVerify", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frmTraces)).DataSource = objCommon.dtDDRec;
-                try
-                {
-                    typeof(frmTRACES).GetMethod("btnExportExcel_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frmTraces, new object[] { null, EventArgs.Empty });
-                }
-                catch (TargetInvocationException ex) when (ex.InnerException is Win32Exception)
-                {
-                    // Mono 6.8 cannot open the document it wrote.
-                }
+                ((DataGridView)Field(frmTraces, "dtGridPanVerify")).DataSource = objCommon.dtDDRec;
+                Click(frmTraces, "btnExportExcel_Click");
             }
 
             string[] strLines = File.ReadAllLines(strExport);
