@@ -1,9 +1,14 @@
 // Stand-in for Microsoft.Office.Interop.Excel, the COM interop of Microsoft Excel (a host program
-// that is not available here). It holds only the members TRACES' UpdateExcelFile calls: cells are
-// kept in memory, and Save, Close and Quit do nothing, so the calling code can run without Excel.
+// that is not available here). It holds only the members TRACES' UpdateExcelFile calls, and does
+// their work on the workbook file (.xls or .xlsx) through NPOI: Open loads it, Cells writes cells,
+// Borders and BorderAround draw thin and medium cell borders, AutoFit sizes the columns, Save
+// writes the workbook back to its file, and Close and Quit release it.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Runtime.InteropServices;
+using NPOI.SS.UserModel;
+using NPOI.SS.Util;
 
 namespace Microsoft.Office.Interop.Excel
 {
@@ -15,59 +20,112 @@ namespace Microsoft.Office.Interop.Excel
     {
         public bool Visible { get; set; }
         public Workbooks Workbooks { get; } = new Workbooks();
-        public void Quit() { }
+        public void Quit() { Workbooks.Close(); }
     }
 
     public class Workbooks
     {
+        readonly List<Workbook> books = new List<Workbook>();
         public Workbook Open(string Filename)
         {
             if (!File.Exists(Filename)) throw new FileNotFoundException("Excel file not found", Filename);
-            return new Workbook();
+            Workbook book = new Workbook(Filename);
+            books.Add(book);
+            return book;
         }
-        public void Close() { }
+        public void Close()
+        {
+            books.ForEach(b => b.Close(false, Type.Missing, Type.Missing));
+            books.Clear();
+        }
     }
 
     public class Workbook
     {
-        readonly Dictionary<string, Worksheet> sheets = new Dictionary<string, Worksheet>();
+        readonly string file;
+        IWorkbook book;
+        internal Workbook(string Filename)
+        {
+            file = Filename;
+            using (MemoryStream ms = new MemoryStream(File.ReadAllBytes(Filename))) book = WorkbookFactory.Create(ms);
+        }
         public Workbook Sheets { get { return this; } }
-        public object this[object name]
+        public object this[object Index]
         {
             get
             {
-                Worksheet ws;
-                if (!sheets.TryGetValue(name.ToString(), out ws)) sheets[name.ToString()] = ws = new Worksheet();
-                return ws;
+                ISheet sheet = book.GetSheet(Index.ToString());
+                if (sheet == null) throw new COMException("Invalid index. (Exception from HRESULT: 0x8002000B (DISP_E_BADINDEX))", unchecked((int)0x8002000B));
+                return new Worksheet(sheet);
             }
         }
-        public void Save() { }
-        public void Close(object SaveChanges, object Filename, object RouteWorkbook) { }
+        public void Save()
+        {
+            using (FileStream fs = new FileStream(file, FileMode.Create, FileAccess.Write)) book.Write(fs, false);
+        }
+        public void Close(object SaveChanges, object Filename, object RouteWorkbook)
+        {
+            if (book == null) return;
+            if (true.Equals(SaveChanges)) Save();
+            book.Close();
+            book = null;
+        }
     }
 
     public class Worksheet
     {
-        public Range Cells { get; } = new Range();
+        readonly ISheet sheet;
+        internal Worksheet(ISheet Sheet) { sheet = Sheet; }
+        public Range Cells { get { return new Range(sheet, null); } }
         public Range Columns { get { return Cells; } }
-        public Range get_Range(object Cell1, object Cell2) { return Cells; }
+        public Range get_Range(object Cell1, object Cell2) { return new Range(sheet, CellRangeAddress.ValueOf(Cell1 + ":" + Cell2)); }
     }
 
+    /// <summary>
+    /// Cells of a sheet: those of the address, or the whole sheet when it has none.
+    /// </summary>
     public class Range
     {
-        readonly Dictionary<string, object> values = new Dictionary<string, object>();
+        readonly ISheet sheet;
+        readonly CellRangeAddress address;
+        internal Range(ISheet Sheet, CellRangeAddress Address) { sheet = Sheet; address = Address; }
         public object this[object RowIndex, object ColumnIndex]
         {
-            get { object v; values.TryGetValue(RowIndex + ":" + ColumnIndex, out v); return v; }
-            set { values[RowIndex + ":" + ColumnIndex] = value; }
+            set
+            {
+                int col = ColumnIndex is string ? CellReference.ConvertColStringToIndex((string)ColumnIndex) : Convert.ToInt32(ColumnIndex) - 1;
+                IRow row = sheet.GetRow(Convert.ToInt32(RowIndex) - 1) ?? sheet.CreateRow(Convert.ToInt32(RowIndex) - 1);
+                ICell cell = row.GetCell(col) ?? row.CreateCell(col);
+                if (value is string || value == null) cell.SetCellValue((string)value);
+                else cell.SetCellValue(Convert.ToDouble(value));
+            }
         }
-        public Borders Borders { get; } = new Borders();
+        public Borders Borders { get { return new Borders(this); } }
         public Range Cells { get { return this; } }
-        public object BorderAround(object LineStyle, XlBorderWeight Weight, XlColorIndex ColorIndex, object Color) { return null; }
-        public object AutoFit() { return null; }
+        internal void Draw(BorderStyle style, BorderExtent extent)
+        {
+            PropertyTemplate pt = new PropertyTemplate();
+            pt.DrawBorders(address, style, extent);
+            pt.applyBorders(sheet);
+        }
+        public object BorderAround(object LineStyle, XlBorderWeight Weight, XlColorIndex ColorIndex, object Color)
+        {
+            Draw(BorderStyle.Medium, BorderExtent.OUTSIDE);
+            return true;
+        }
+        public object AutoFit()
+        {
+            int last = 0;
+            for (int r = sheet.FirstRowNum; r <= sheet.LastRowNum; r++) last = Math.Max(last, sheet.GetRow(r) == null ? 0 : sheet.GetRow(r).LastCellNum);
+            for (int c = address == null ? 0 : address.FirstColumn; c < (address == null ? last : address.LastColumn + 1); c++) sheet.AutoSizeColumn(c);
+            return true;
+        }
     }
 
     public class Borders
     {
-        public object LineStyle { get; set; }
+        readonly Range range;
+        internal Borders(Range Range) { range = Range; }
+        public object LineStyle { set { range.Draw(BorderStyle.Thin, BorderExtent.ALL); } }
     }
 }

@@ -153,6 +153,57 @@ namespace eTdsWizard.Tests
             }
         }
 
+        [Fact]
+        public void VerifyInDNFModeWritesThePanSheetOfTheExcelFile()
+        {
+            DataSet dsData;
+            string strText = MakeStatement("26Q", "Q3", out dsData);
+            string strExcel = Path.Combine(strApp, "BLRS04512D.xls");
+            HSSFWorkbook wbNew = new HSSFWorkbook();
+            wbNew.CreateSheet("Deductees");
+            wbNew.CreateSheet("PAN Verification");
+            using (FileStream fsExcel = File.Create(strExcel))
+                wbNew.Write(fsExcel);
+            string strVerified = Path.Combine(Application.StartupPath, "BLRS04512D_PanVerification.txt");
+            string[] strMessages;
+            using (frmTRACES frmTraces = new frmTRACES())
+            {
+                // As the DNF start and the login leave it: the arguments, and the statement's deductees in the PAN grid.
+                WindowDriver.SetField(frmTraces, "AppName", "DNF");
+                WindowDriver.SetField(frmTraces, "strTAN", "BLRS04512D");
+                WindowDriver.SetField(frmTraces, "strOpConn", "ACCESS~" + strText + "~" + strExcel + "~Windows~user~password~2017-18~BLRS04512D~DNF~001");
+                WindowDriver.SetField(frmTraces, "ExcelFileNm", strExcel);
+                Common objCommon = (Common)Field(frmTraces, "c");
+                objCommon.GetData(strText);
+                ((DataGridView)Field(frmTraces, "dtGridPanVerify")).DataSource = objCommon.dtDDRec;
+                // Every PAN verified Active before: none is asked of the portal.
+                File.WriteAllLines(strVerified, new[] { "Date;PAN;Name;Status;" }.Concat(objCommon.dtDDRec.AsEnumerable().Select(s => s["PAN"].ToString()).Distinct()
+                    .Select(s => "01/01/2018 00:00:00;" + s + ";TRACES " + s + ";Active;")));
+                try
+                {
+                    strMessages = Click(frmTraces, "btnVerify_Click");
+                }
+                finally
+                {
+                    File.Delete(strVerified);
+                    File.Delete(Path.Combine(Application.StartupPath, "MSG_BLRS04512D_PanVerification.txt"));
+                }
+            }
+
+            Assert.Equal(new[] { "Verification Complete " }, strMessages);
+            ISheet shtPAN;
+            using (FileStream fsExcel = File.OpenRead(strExcel))
+                shtPAN = new HSSFWorkbook(fsExcel).GetSheet("PAN Verification");
+            Func<int, string> Row = intRow => string.Join("|", shtPAN.GetRow(intRow).Cells.Select(c => c.ToString()));
+            DataTable dtDeductee = dsData.Tables["DeducteeDetails"];
+            Assert.Equal("Already Verify PAN|PAN not in ITD|Verified", Row(0));
+            Assert.Equal(dtDeductee.Rows.Count + "|0|0", Row(1));
+            Assert.Equal("PAN|PAN Name in deductee|PAN Name in Traces|Status", Row(3));
+            Assert.Equal(dtDeductee.AsEnumerable().Select(s => s["PAN"] + "|" + s["DeducteeName"] + "|TRACES " + s["PAN"] + "|Already Verified"),
+                Enumerable.Range(4, dtDeductee.Rows.Count).Select(Row));
+            Assert.Equal(dtDeductee.Rows.Count + 3, shtPAN.LastRowNum);
+        }
+
         [Theory]
         [InlineData("Frm26Q1.txt", "eTdsWizard", "File {0}Frm26Q1.txt not found.")]
         [InlineData("no .fvu", "eTdsWizard", "File Frm26Q3.fvu not found beside the text file: validate the text file with the File Validation Utility first.")]
