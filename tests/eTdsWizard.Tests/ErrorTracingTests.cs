@@ -26,6 +26,22 @@ namespace eTdsWizard.Tests
                 Assert.NotNull(strLine);
                 Assert.Equal(DateTime.Now.ToString("dd-MM-yyyy"), strLine.Substring(0, 10));
             }
+
+            // Today's log cannot be opened (a folder holds its name): both say so, and go on.
+            string strCurrent = Directory.GetCurrentDirectory();
+            string strTemp = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(strTemp, "Log" + strDay + ".txt"));
+            Directory.SetCurrentDirectory(strTemp);
+            try
+            {
+                Assert.False(Logger.WriteLog(strMessage));
+                Assert.False(Logger.WriteLogSalTdsMigration(strMessage, "Missing/CO1"));
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(strCurrent);
+                Directory.Delete(strTemp, true);
+            }
         }
     }
 }

@@ -7,7 +7,6 @@ namespace eTdsWizard.ErrorTracing
 {
     public static partial class Logger
     {
-        static string LogDirectory = string.Empty;
         /// <summary> 
         ///This function  Write log messages(LogMessage) to Log text file
         /// </summary>
@@ -18,7 +17,7 @@ namespace eTdsWizard.ErrorTracing
             try
             {
                 //Setting Log Directory
-                LogDirectory = System.Configuration.ConfigurationManager.AppSettings["LogDirectory"];
+                string LogDirectory = System.Configuration.ConfigurationManager.AppSettings["LogDirectory"];
                 if (string.IsNullOrEmpty(LogDirectory))
                 {
                     LogDirectory = CheckCreateLogDirectory(Application.StartupPath + @"\Log\"); ;
@@ -36,9 +35,8 @@ namespace eTdsWizard.ErrorTracing
                             logWriter.WriteLine(logMsg);
                             Status = true;
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            WriteLog(ex.Message);
                         }
                         finally
                         {
@@ -49,9 +47,8 @@ namespace eTdsWizard.ErrorTracing
                         }
                     }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                WriteLog(ex.Message);
             }
             return Status;
         }

@@ -16,7 +16,7 @@ namespace eTdsWizard.ErrorTracing
             try
             {
                 //Setting Log Directory
-                LogDirectory = System.Configuration.ConfigurationManager.AppSettings["LogDirectory"];
+                string LogDirectory = System.Configuration.ConfigurationManager.AppSettings["LogDirectory"];
                 if (string.IsNullOrEmpty(LogDirectory))
                 {
                     LogDirectory = CheckCreateLogDirectory(Application.StartupPath + @"\ErrorLog\"); ;
