@@ -56,6 +56,12 @@ namespace eTdsWizard.Tests
             // Download CSI does nothing in demo mode.
             Assert.Empty(Click(fm, "btnDownloadCSI_Click"));
             Assert.Equal(Path.Combine(strFolder, "BLRT05604E.csi"), txtCSIFile.Text);
+            // The utility missing: Validate says so and gives the statement's links back.
+            string strJar = Path.Combine(strApp, "FVU", "TDS_STANDALONE_FVU_5.7.jar");
+            File.Move(strJar, strJar + ".bak");
+            Assert.Equal(new[] { "File Validation Utility TDS_STANDALONE_FVU_5.7.jar is missing." }, Click(fm, "btnValidateeTds_Click"));
+            Assert.True(((LinkLabel)Field(fm, "lnkFindeTds")).Enabled);
+            File.Move(strJar + ".bak", strJar);
 
             Assert.Empty(Click(fm, "btnValidateeTds_Click"));
             Assert.True(File.Exists(Path.Combine(strFolder + "\\FVU For Submission", "Form26Q3.fvu")));

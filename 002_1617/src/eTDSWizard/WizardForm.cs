@@ -287,10 +287,9 @@ namespace eTDSWizard.WinForm
                             return;
                         }
                         #endregion
-                        if (!(File.Exists(strLastFilePath)))
                         {
 
-                            using (FileStream fs = new FileStream(strLastFilePath, FileMode.OpenOrCreate))
+                            using (FileStream fs = new FileStream(strLastFilePath, FileMode.Create))
                             {
                                 // wrap it with a StreamWriter
                                 using (StreamWriter sw = new StreamWriter(fs))
@@ -472,6 +471,7 @@ namespace eTDSWizard.WinForm
                 {
                     //display the reason why file validation not happened
                     MessageBox.Show(strValidateResult, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    ControlEnableDisable(true);
                 }
                 else
                 {
@@ -481,6 +481,7 @@ namespace eTDSWizard.WinForm
                         if (commonModule.FileInUse(Path.Combine(strFolderName, strFinalcontrolSheet)) == true)
                         {
                             MessageBox.Show(Path.Combine(strFolderName, strFinalcontrolSheet) + " file is in use. Close this file and try again.");
+                            ControlEnableDisable(true);
                             return;
                         }
                     }
