@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace eTDSWizard.WinForm
@@ -40,8 +42,11 @@ namespace eTDSWizard.WinForm
         public static void UseTheme(Form form)
         {
             ApplyTheme(form);
-            foreach (var c in form.Controls)
+            List<Control> lstControls = form.Controls.Cast<Control>().ToList();
+            for (int intControl = 0; intControl < lstControls.Count; intControl++)
             {
+                var c = lstControls[intControl];
+                lstControls.AddRange(c.Controls.Cast<Control>());
                 switch (c.GetType().ToString())
                 {
                     case "System.Windows.Forms.TextBox":

@@ -22,7 +22,7 @@ namespace eTDSWizard.ReadFiles
         {
             try
             {
-                string strFVUPath = strTextFilePath.Replace(".txt", ".fvu");
+                string strFVUPath = Path.ChangeExtension(strTextFilePath, ".fvu");
                 if (!File.Exists(strTextFilePath))
                 {
                     strMessage = "File " + strTextFilePath + " not found.";

@@ -60,7 +60,7 @@ namespace eTDSWizard.WinForm
         [DllImport("kernel32")]
         static extern int GetSystemDefaultLCID();
 
-        [DllImport("kernel32")]
+        [DllImport("kernel32", SetLastError = true)]
         static extern bool SetLocaleInfo(int Locale, int LCType, string lpLCData);
 
         /// <summary>
@@ -127,7 +127,8 @@ namespace eTDSWizard.WinForm
                     try
                     {
                         int lcid = GetSystemDefaultLCID();
-                        SetLocaleInfo(lcid, 0x0000001F, "dd/MM/yyyy");
+                        if (!SetLocaleInfo(lcid, 0x0000001F, "dd/MM/yyyy"))
+                            throw new System.ComponentModel.Win32Exception();
                         MessageBox.Show("Date Format Changed Successfully. Please run application again.", "eTdsWizard", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                     }

@@ -103,7 +103,8 @@ namespace eTDSWizard.WinForm
             StringFormat strFormat = new StringFormat();
             strFormat.Alignment = StringAlignment.Center;
             strFormat.LineAlignment = StringAlignment.Center;
-            g.DrawString(tp.Text, font, brush, tabBounds, new StringFormat(strFormat));
+            g.DrawString(tp.Text, font, brush, tabBounds, strFormat);
+            brush.Dispose(); font.Dispose(); strFormat.Dispose();
         }
         private void tabControl2_DrawItem(System.Object sender, System.Windows.Forms.DrawItemEventArgs e)
         {
@@ -201,7 +202,8 @@ namespace eTDSWizard.WinForm
                 dtLog.Columns.Add(dcFY);
 
 
-                StreamReader objReader = new StreamReader(strApplicationPath + "\\Interop.eTdsSuccess.dll");
+                using (StreamReader objReader = new StreamReader(strApplicationPath + "\\Interop.eTdsSuccess.dll"))
+                {
                 string sLine = null;
                 string[] sArr = null;
 
@@ -214,6 +216,7 @@ namespace eTDSWizard.WinForm
                 }
                 objReader.Close();
                 objReader.Dispose();
+                }
 
                 dgLogs.DataSource = dtLog;
                 dgLogs.Sort(dgLogs.Columns[0], ListSortDirection.Descending);
@@ -339,6 +342,8 @@ namespace eTDSWizard.WinForm
                           where row.Field<string>("FinancialYear") == strFinYear
                           select row;
 
+            if (!results.Any())
+                return "";
             DataTable dtLatestHigh = results.CopyToDataTable();
 
 
@@ -703,15 +708,17 @@ namespace eTDSWizard.WinForm
         {
             System.Net.WebRequest webRequest;
             System.Net.WebResponse Response;
-            System.IO.Stream Stream, Stream2;
+            System.IO.Stream Stream = null, Stream2 = null;
 
             byte[] buffer = new byte[1024];
 
             webRequest = System.Net.WebRequest.Create(strUpgradeURL);
             Response = webRequest.GetResponse();
+            try
+            {
             Stream = Response.GetResponseStream();
-            //set maximum value of progress bar
-            pb.Maximum = (int)Response.ContentLength;
+            //set maximum value of progress bar (none when the server does not send the length)
+            pb.Maximum = (int)Math.Max(Response.ContentLength, 0);
             //next, set current value to zero
             pb.Value = 0;
 
@@ -742,9 +749,13 @@ namespace eTDSWizard.WinForm
                 }
 
             }
-            Stream2.Dispose();
-            Stream.Dispose();
+            }
+            finally
+            {
+            if (Stream2 != null) Stream2.Dispose();
+            if (Stream != null) Stream.Dispose();
             Response.Close();
+            }
             System.GC.Collect();
         }
 
@@ -795,7 +806,7 @@ namespace eTDSWizard.WinForm
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                btnDNF.Enabled = true;
+                btnDownloadeTds.Enabled = true;
             }
             finally
             {
@@ -851,7 +862,7 @@ namespace eTDSWizard.WinForm
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-                btnDNF.Enabled = true;
+                btnDownloadCorrection.Enabled = true;
             }
             finally
             {

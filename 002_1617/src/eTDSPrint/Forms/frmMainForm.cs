@@ -681,7 +681,7 @@ namespace eTDSWizard.WinForm
                             {
                                 Process.Start(strFileName);
                             }
-                            btnCreateeTds.Enabled = true;
+                            btnExportReport.Enabled = true;
                             progressBar1.Visible = false;
                             lblStatus.Text = "";
                             Cursor = Cursors.Default;

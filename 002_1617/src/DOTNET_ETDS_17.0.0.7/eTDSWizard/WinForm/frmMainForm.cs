@@ -37,7 +37,7 @@ namespace eTDSWizard.WinForm
             {
                 MessageBox.Show("Select TDS Code", strMessageboxHeading, MessageBoxButtons.OK,
                    MessageBoxIcon.Error);
-                cmbChallanNo.Focus();
+                cmbTDSCode.Focus();
             }
             else if (!optCompanies.Checked && !optOtherCompanies.Checked)
             {
@@ -175,6 +175,7 @@ namespace eTDSWizard.WinForm
         {
             try
             {
+                wb.DocumentCompleted -= new WebBrowserDocumentCompletedEventHandler(wb_DocumentCompleted);
                 wb.DocumentCompleted += new WebBrowserDocumentCompletedEventHandler(wb_DocumentCompleted);
                 string CSIhtmlFile, strDownlodDate;
                 if (int.Parse(StrFinYear.Substring(0, 2) + StrFinYear.Substring(4, 2) + "0630") > int.Parse(System.DateTime.Now.Year.ToString() + System.DateTime.Now.Month.ToString("00") + System.DateTime.Now.Day.ToString("00")))
@@ -493,7 +494,7 @@ namespace eTDSWizard.WinForm
             {
                 System.Net.WebClient wClient = new System.Net.WebClient();
 
-                wClient.DownloadFileAsync(new Uri(strHTMLURL1), ("" + strCSIDownloadFilePath + ""));
+                wClient.DownloadFile(new Uri(strHTMLURL1), ("" + strCSIDownloadFilePath + ""));
                 wClient.Dispose();
                 long i = 0;
                 long j = 0;
