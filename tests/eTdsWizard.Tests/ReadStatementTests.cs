@@ -103,13 +103,15 @@ namespace eTdsWizard.Tests
         }
 
         [Theory]
-        [InlineData("FVU 5.7", true)]
-        [InlineData("FVU 3.7", false)]
-        public void GetDataFillsTheTablesAndSumsFeeAndTax(string strVersion, bool blnHasFees)
+        [InlineData("FVU 5.7", true, false)]
+        [InlineData("FVU 3.7", false, true)]
+        public void GetDataFillsTheTablesAndSumsFeeAndTax(string strVersion, bool blnHasFees, bool blnBlankLine)
         {
             DataSet dsData;
             string strText = MakeStatement("26Q", "Q3", out dsData);
             SetField(Path.ChangeExtension(strText, ".fvu"), 0, 11, strVersion);
+            if (blnBlankLine)
+                File.AppendAllText(strText, "\r\n");
             Common objCommon = new Common();
 
             objCommon.GetData(strText);
@@ -125,6 +127,17 @@ namespace eTdsWizard.Tests
                 objCommon.dblTotTaxDeducted);
             Assert.Equal(new object[] { dtDeductee.Rows[0]["DeducteeName"], "1234567890", dtDeductee.Rows[0]["PAN"], "2017-18" },
                 new[] { "DeducteeName", "AOCert", "PAN", "FY" }.Select(s => objCommon.dtCertValidation.Rows[0][s]));
+        }
+
+        [Fact]
+        public void GetDataSaysWhyTheStatementIsNotReadInFull()
+        {
+            DataSet dsData;
+            string strText = MakeStatement("26Q", "Q3", out dsData);
+            SetField(Path.ChangeExtension(strText, ".fvu"), 0, 11, "FVU 3.7");
+            SetField(strText, 2, 38, "2OO");
+
+            Assert.Equal(new[] { "Input string was not in a correct format." }, Answer(() => new Common().GetData(strText)));
         }
 
         [Fact]

@@ -56,6 +56,16 @@ namespace eTdsWizard.Tests
             Assert.Equal(0, c.MonthDifference("15052017", "01042017"));
             Assert.Equal(0, c.MonthDifference("15052017", "05062017", "07062017"));
             Assert.Equal(4, c.MonthDifference("15052017", "10072017", "07062017"));
+            // The same on a machine that reads dates month first.
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                Assert.Equal(4, c.MonthDifference("15052017", "10072017", "07062017"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("en-GB");
+            }
         }
     }
 }

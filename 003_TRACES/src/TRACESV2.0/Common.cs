@@ -159,6 +159,7 @@ namespace TRACES
             }
             catch (Exception ex)
             {
+                if (conSQL != null) conSQL.Close();
                 if (ex.Message.Contains("Table 'RequestDetail' already exists"))
                 {
                     try
@@ -452,7 +453,8 @@ namespace TRACES
             }
             catch (Exception ex)
             {
-
+                if (ConAccess != null) ConAccess.Close();
+                if (conSQL != null) conSQL.Close();
             }
         }
 
@@ -468,6 +470,7 @@ namespace TRACES
                     cmdquerys.Parameters.AddWithValue("@Name", strName.ToString());
                     cmdquerys.Parameters.AddWithValue("@Status", strStatus.ToString());
                     cmdquerys.Parameters.AddWithValue("@VerifyDate", System.DateTime.Now.ToString("yyyy/MM/dd"));
+                    if (ConAccess.State != ConnectionState.Open) ConAccess.Open();
                     cmdquerys.ExecuteNonQuery();
                 }
                 else
@@ -478,6 +481,7 @@ namespace TRACES
                     cmdquery.Parameters.AddWithValue("@Name", strName.ToString());
                     cmdquery.Parameters.AddWithValue("@Status", strStatus.ToString());
                     cmdquery.Parameters.AddWithValue("@VerifyDate", System.DateTime.Now.ToString("yyyy/MM/dd"));
+                    if (conSQL.State != ConnectionState.Open) conSQL.Open();
                     cmdquery.ExecuteNonQuery();
                 }
             }
@@ -618,7 +622,7 @@ namespace TRACES
                 {
                     strLineValues = objFVUReader.ReadLine();
                     strArrayString = strLineValues.Split('^');
-                    if (strArrayString.Length > 0)
+                    if (strArrayString.Length > 1)
                         strRecordType = strArrayString[1];
                     else
                         break;
@@ -709,6 +713,7 @@ namespace TRACES
             catch (Exception ex)
             {
                 objFVUReader.Dispose();
+                MessageBox.Show(ex.Message, "Traces");
             }
         }
 
@@ -1100,14 +1105,14 @@ namespace TRACES
             DateTime lDate2;
             if (FirstDate.ToString() == SecondDate.ToString())
                 return 0;
-            lDate1 = Convert.ToDateTime(FirstDate.Substring(0, 2).ToString() + "/" + FirstDate.Substring(2, 2).ToString() + "/" + FirstDate.Substring(4, 4).ToString());
-            lDate2 = Convert.ToDateTime(SecondDate.Substring(0, 2).ToString() + "/" + SecondDate.Substring(2, 2).ToString() + "/" + SecondDate.Substring(4, 4).ToString());
+            lDate1 = DateTime.ParseExact(FirstDate.Substring(0, 2).ToString() + "/" + FirstDate.Substring(2, 2).ToString() + "/" + FirstDate.Substring(4, 4).ToString(), "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+            lDate2 = DateTime.ParseExact(SecondDate.Substring(0, 2).ToString() + "/" + SecondDate.Substring(2, 2).ToString() + "/" + SecondDate.Substring(4, 4).ToString(), "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
             int iCnt;
             if (strChlDueDate != "")
             {
                 DateTime lDateChln;
-                lDateChln = Convert.ToDateTime(strChlDueDate.Substring(0, 2) + "/" + strChlDueDate.Substring(2, 2).ToString() + "/" + strChlDueDate.Substring(4, 4).ToString());
+                lDateChln = DateTime.ParseExact(strChlDueDate.Substring(0, 2) + "/" + strChlDueDate.Substring(2, 2).ToString() + "/" + strChlDueDate.Substring(4, 4).ToString(), "dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
                 if (lDate2 > lDateChln)
                 {
