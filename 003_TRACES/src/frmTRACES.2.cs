@@ -54,7 +54,7 @@ namespace TRACES
                 c.procTabLock(cmdBack16, "tblValidate197", false);
                 c.procTabLock(cmdBack16, "tblPANVerify", false);
 
-                if (Environment.GetCommandLineArgs().Length > 0)
+                if (Environment.GetCommandLineArgs().Length > 1)
                 {
                     strOpConn = Environment.GetCommandLineArgs()[1].ToString();
                     ArrOpenConn = (Environment.GetCommandLineArgs()[1].ToString()).Split('~');
@@ -389,7 +389,7 @@ namespace TRACES
                             webBrowser1.Document.GetElementById("redirect").InvokeMember("click");
                             Loading();
                             Wait(10);
-                            HandleSuccessMessage();
+                            if (HandleSuccessMessage() == false) return;
                             c.procInsertInToTable(strOpConn, "1", txtFormNo.Text, txtQuarter.Text, strIDVal, "");
                         }
                     }
@@ -512,7 +512,7 @@ namespace TRACES
                     webBrowser1.Document.GetElementById("redirect").InvokeMember("click");
                     Loading();
 
-                    HandleSuccessMessage();
+                    if (HandleSuccessMessage() == false) return;
                     c.procInsertInToTable(strOpConn, "2", txtFormNo16a.Text, txtQuarter16a.Text, strIDVal, "");
 
                 }

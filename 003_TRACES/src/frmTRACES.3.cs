@@ -120,7 +120,8 @@ namespace TRACES
 						webBrowser1.Document.GetElementById("redirect").InvokeMember("click");
 						Loading();
 						Wait(10);
-						HandleSuccessMessage();
+						if (!HandleSuccessMessage())
+							return;
 						c.procInsertInToTable(strOpConn, "3", txtFrNoJS.Text, txtQrtJS.Text, strIDVal, "");
 
 					}
@@ -153,7 +154,7 @@ namespace TRACES
 					return;
 				}
 				//Checking column
-				if (!(e.ColumnIndex == 4 && msflxJustReport.Rows[e.RowIndex].Cells[4].Value != ""))
+				if (!(e.ColumnIndex == 4 && Convert.ToString(msflxJustReport.Rows[e.RowIndex].Cells[4].Value) != ""))
 				{
 					return;
 				}
@@ -177,16 +178,16 @@ namespace TRACES
 				}
 			}
 			pnlJS.Visible = true;
-			strSqlG = "select ChallanSrNo from (select distinct challan.Challan as ChallanSrNo,(tran.period) as challan From challan,tran,formverification where challan.period=tran.period and challan.period is not null and (challan.Quarter ='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' or " + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + " ='Y') and  formverification.tdscode= tran.tdscd and formverification.formno='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[1].Value) + "' group by challan.Challan,tran.period )";
+			strSqlG = "select ChallanSrNo from (select distinct challan.Challan as ChallanSrNo,(tran.period) as challan From challan,tran,formverification where challan.period=tran.period and challan.period is not null and (challan.Quarter ='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') and  formverification.tdscode= tran.tdscd and formverification.formno='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[1].Value) + "' group by challan.Challan,tran.period )";
 
 			if (AppName == "saltds")
 			{
-				strSqlG = "select ChallanSrNo from (select distinct challan.ScrollNo as ChallanSrNo,(Deduction.ChallanNo) as challan From challan,Deduction  where challan.ChallanNo=Deduction.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' or " + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + " ='Y') group by challan.ScrollNo,Deduction.ChallanNo)";
+				strSqlG = "select ChallanSrNo from (select distinct challan.ScrollNo as ChallanSrNo,(Deduction.ChallanNo) as challan From challan,Deduction  where challan.ChallanNo=Deduction.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.ScrollNo,Deduction.ChallanNo)";
 			}
 
 			if (ArrOpenConn[0] != "ACCESS")
 			{
-				strSqlG = "select ChallanSrNo from (select distinct challan.BankChlnNo as ChallanSrNo,(Transactions.ChallanNo) as challan From challan,Transactions,tdscode  where challan.ChallanNo=Transactions.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' or " + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + " ='Y')  and tdscode.tdscode= Transactions.tdscode and tdscode.eformno='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[1].Value) + "' group by challan.BankChlnNo,Transactions.ChallanNo )a";
+				strSqlG = "select ChallanSrNo from (select distinct challan.BankChlnNo as ChallanSrNo,(Transactions.ChallanNo) as challan From challan,Transactions,tdscode  where challan.ChallanNo=Transactions.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' ='Y')  and tdscode.tdscode= Transactions.tdscode and tdscode.eformno='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[1].Value) + "' group by challan.BankChlnNo,Transactions.ChallanNo )a";
 			}
 
 			cmbChallnSrno.Text = "";
@@ -460,7 +461,8 @@ namespace TRACES
 						webBrowser1.Document.GetElementById("redirect").InvokeMember("click");
 						Loading();
 
-						HandleSuccessMessage();
+						if (!HandleSuccessMessage())
+							return;
 
                         c.procInsertInToTable(strOpConn, "4", "24Q", "Q4", strIDVal, "");
 

@@ -191,7 +191,7 @@ namespace TRACES
 
                     if (File.Exists(pf))
                     {
-                        FileStream fileStr = new FileStream(pf, FileMode.OpenOrCreate, FileAccess.Write);
+                        FileStream fileStr = new FileStream(pf, FileMode.Append, FileAccess.Write);
                         BinaryWriter binaryFile = new BinaryWriter(fileStr);
                         binaryFile.Write(result, 0, result.Length);
                         binaryFile.Flush();

@@ -20,7 +20,7 @@ namespace TRACES
                 {
                     return;
                 }
-                if (!(e.ColumnIndex == 4 && mshflxForm16.Rows[e.RowIndex].Cells[4].Value != ""))
+                if (!(e.ColumnIndex == 4 && Convert.ToString(mshflxForm16.Rows[e.RowIndex].Cells[4].Value) != ""))
                 {
                     return;
                 }
@@ -42,14 +42,14 @@ namespace TRACES
                 }
             }
             fraReqForm16.Visible = true;
-            strQry = "select ChallanSrNo from (select distinct challan.Challan as ChallanSrNo,(tran.period) as challan From challan,tran where challan.period=tran.period and challan.period is not null   and (challan.Quarter ='" + SqlText(mshflxForm16a.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(mshflxForm16a.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.Challan,tran.period )";
+            strQry = "select ChallanSrNo from (select distinct challan.Challan as ChallanSrNo,(tran.period) as challan From challan,tran where challan.period=tran.period and challan.period is not null   and (challan.Quarter ='" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.Challan,tran.period )";
             if (AppName == "saltds")
             {
-                strQry = "select ChallanSrNo from (select distinct challan.ScrollNo as ChallanSrNo,(Deduction.ChallanNo) as challan From challan,Deduction  where challan.ChallanNo=Deduction.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(mshflxForm16a.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(msflxConsolFile.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.ScrollNo,Deduction.ChallanNo )";
+                strQry = "select ChallanSrNo from (select distinct challan.ScrollNo as ChallanSrNo,(Deduction.ChallanNo) as challan From challan,Deduction  where challan.ChallanNo=Deduction.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.ScrollNo,Deduction.ChallanNo )";
             }
             if (ArrOpenConn[0] != "ACCESS")
             {
-                strQry = "select ChallanSrNo from (select distinct challan.BankChlnNo as ChallanSrNo,(Transactions.ChallanNo) as challan From challan,Transactions  where challan.ChallanNo=Transactions.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(msflxConsolFile.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(msflxConsolFile.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.BankChlnNo,Transactions.ChallanNo )a";
+                strQry = "select ChallanSrNo from (select distinct challan.BankChlnNo as ChallanSrNo,(Transactions.ChallanNo) as challan From challan,Transactions  where challan.ChallanNo=Transactions.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.BankChlnNo,Transactions.ChallanNo )a";
             }
 
             cmbChallnSrno.Text = "";
@@ -74,12 +74,16 @@ namespace TRACES
             catch
             {
                 MessageBox.Show("No response from website.Please try after sometime.");
+                btnRefresh.Enabled = true;
+                lblPlsWait.Visible = false;
                 return;
             }
 
             if (mImage.Length < 1000)
             {
                 webBrowser2.DocumentText = "<html></htmL>";
+                btnRefresh.Enabled = true;
+                lblPlsWait.Visible = false;
 
             }
             else
@@ -209,17 +213,17 @@ namespace TRACES
                                 Cursor.Current = Cursors.Default;
                                 return;
                             }
-                            if (webBrowser1.Document.GetElementById("message").InnerText != null)
+                            if (webBrowser1.Document.GetElementById("message") != null && webBrowser1.Document.GetElementById("message").InnerText != null)
                             {
                                 dtGridCertificate[6, e.RowIndex].Value = webBrowser1.Document.GetElementById("message").InnerText.ToString();
                                 Cursor.Current = Cursors.Default;
                                 return;
                             }
-                            System.Threading.Thread.Sleep(10000);
-                            DocComplete = true;
+                            Wait(10);
                         }
                     }
                     catch { }
+                    DocComplete = true;
                 }
 
                 Application.DoEvents();
@@ -233,7 +237,7 @@ namespace TRACES
                 {
                     if (intCt < 4)
                     {
-                        System.Threading.Thread.Sleep(10000); intCt += 1;
+                        Wait(10); intCt += 1;
                     }
                     else
                     {
@@ -328,7 +332,7 @@ namespace TRACES
                     DSActual.Dispose();
                     dtGridCertificate[15, e.RowIndex].Value = Convert.ToDouble(dtGridCertificate[12, e.RowIndex].Value.ToString()) - (Convert.ToDouble(dtGridCertificate[13, e.RowIndex].Value.ToString()) + Convert.ToDouble(dtGridCertificate[14, e.RowIndex].Value.ToString()));
                 }
-                if (AppName == "DNF1")
+                if (AppName == "DNF1" && dtGridCertificate.Columns.Contains("AmountConsumed"))
                 {
                     
                     dtGridCertificate.Columns.Remove("AmountConsumed");
