@@ -190,7 +190,7 @@ namespace TRACES
 				strSqlG = "select ChallanSrNo from (select distinct challan.BankChlnNo as ChallanSrNo,(Transactions.ChallanNo) as challan From challan,Transactions,tdscode  where challan.ChallanNo=Transactions.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[0].Value) + "' ='Y')  and tdscode.tdscode= Transactions.tdscode and tdscode.eformno='" + SqlText(msflxJustReport.Rows[e.RowIndex].Cells[1].Value) + "' group by challan.BankChlnNo,Transactions.ChallanNo )a";
 			}
 
-			cmbChallnSrno.Text = "";
+			cmbChlnSRJS.Text = "";
 			c.procClear(txtBSRJS, txtDepositAmtJS, txtDepositDateJS, txtPan1JS, txtAmt1JS, txtPan2JS, txtAmt2JS, txtPan3JS, txtAmt3JS);
 
 			c.proCmbChallanSrno(cmbChlnSRJS, strSqlG);
@@ -282,6 +282,7 @@ namespace TRACES
 		//' On click of download image using reqno, redirected to html page
 		private void webBrowser1_NewWindow(object sender, CancelEventArgs e)
 		{
+			e.Cancel = true;
 
 			System.Windows.Forms.Application.DoEvents();
 			System.Windows.Forms.Application.DoEvents();

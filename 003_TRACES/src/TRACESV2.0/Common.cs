@@ -535,8 +535,8 @@ namespace TRACES
 
         public void GetData(string strFilePath)
         {
+            StreamReader objFVUNew = new StreamReader(Path.ChangeExtension(strFilePath, ".fvu"));
             StreamReader objFVUOld = new StreamReader(strFilePath);
-            StreamReader objFVUNew = new StreamReader(strFilePath.Replace(".txt", ".fvu"));
             string strRecord = "";
 
             #region "Validation of FVU File"

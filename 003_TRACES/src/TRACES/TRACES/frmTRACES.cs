@@ -52,7 +52,7 @@ namespace TRACES
                 strQry = "select ChallanSrNo from (select distinct challan.BankChlnNo as ChallanSrNo,(Transactions.ChallanNo) as challan From challan,Transactions  where challan.ChallanNo=Transactions.ChallanNo and challan.ChallanNo is not null and (challan.Quarter ='" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' or '" + SqlText(mshflxForm16.Rows[e.RowIndex].Cells[0].Value) + "' ='Y') group by challan.BankChlnNo,Transactions.ChallanNo )a";
             }
 
-            cmbChallnSrno.Text = "";
+            cmbChallnSrno16.Text = "";
             c.procClear(txtBsrCode16, txtChallamt16, txtDateofDeposit16, txtPan116, txtDedAmt116, txtPan216, txtDedAmt216, txtPan316, txtDedAmt316);
             c.proCmbChallanSrno(cmbChallnSrno16, strQry);
 
