@@ -51,8 +51,8 @@ layout_wizard() {
     RUN="$ROOT/run/eTdsWizard"
     APP="$RUN/C:\\eTds1718"
     mkdir -p "$RUN/bin" "$APP"
-    cp -r "$ROOT/002_1617/$BIN/." "$RUN/bin/"
-    cp -r "$ROOT/002_1617/Templates" "$ROOT/002_1617/Samples" "$APP/"
+    cp -r "$ROOT/eTdsWizard/$BIN/." "$RUN/bin/"
+    cp -r "$ROOT/eTdsWizard/Templates" "$ROOT/eTdsWizard/Samples" "$APP/"
     cp "$RUN/bin/DemoCS.sys" "$RUN/bin\\DemoCS.sys"
     cp "$RUN/bin/DemoCSI.sys" "$RUN/bin\\DemoCSI.sys"
     mkdir -p "$APP/FVU" && cp "$ROOT/stubs/FVU/bin/$FVU_JAR" "$APP/FVU/"
@@ -103,7 +103,7 @@ traces)
     build
     RUN="$ROOT/run/TRACES"
     mkdir -p "$RUN"
-    cp -r "$ROOT/003_TRACES/$BIN/." "$RUN/"
+    cp -r "$ROOT/TRACES/$BIN/." "$RUN/"
     cd "$RUN"
     import_reg json.reg || true
     LANG=en_GB.UTF-8 xrun mono TRACES.exe "$2"
