@@ -64,20 +64,20 @@ namespace TRACES
 
         public DataSet DsConn(string strDataBaseType, string strQuery)
         {
-            DataSet dtsCusromer = new DataSet();
+            DataSet dsResult = new DataSet();
             if (strDataBaseType.ToUpper() == "SQL")
             {
                 SqlDataAdapter dscmd = new SqlDataAdapter(strQuery, conSQL);
-                dscmd.Fill(dtsCusromer);
+                dscmd.Fill(dsResult);
                 dscmd.Dispose();
             }
             else
             {
                 OleDbDataAdapter dscmd = new OleDbDataAdapter(strQuery, ConAccess);
-                dscmd.Fill(dtsCusromer);
+                dscmd.Fill(dsResult);
                 dscmd.Dispose();
             }
-            return dtsCusromer;
+            return dsResult;
         }
 
 
@@ -545,7 +545,7 @@ namespace TRACES
                 strRecord = "";
 
                 string[] strOldformat, strNewFormat;
-                long intRecordType = 0;
+                long intLastField = 0;
                 blnNoMatched = false;
                 for (int intRecords = 0; intRecords <= 1; intRecords++)
                 {
@@ -555,7 +555,7 @@ namespace TRACES
                     strRecord = objFVUNew.ReadLine();
                     strNewFormat = strRecord.Split('^');
 
-                    intRecordType = 0;
+                    intLastField = 0;
                     if (strOldformat.Length != strNewFormat.Length)
                     {
                         blnNoMatched = true;
@@ -564,12 +564,12 @@ namespace TRACES
 
                     if (strOldformat[1] == "FH" && strNewFormat[1] == "FH")
                     {
-                        intRecordType = 9;
+                        intLastField = 9;
                         strFVUVersion = strNewFormat[11];
                     }
                     else if (strOldformat[1] == "BH" && strNewFormat[1] == "BH")
                     {
-                        intRecordType = 17;
+                        intLastField = 17;
                     }
                     else
                     {
@@ -577,7 +577,7 @@ namespace TRACES
                         break;
                     }
 
-                    for (int iCnt = 0; iCnt <= intRecordType; iCnt++)
+                    for (int iCnt = 0; iCnt <= intLastField; iCnt++)
                     {
                         if (strOldformat[iCnt] != strNewFormat[iCnt])
                         {

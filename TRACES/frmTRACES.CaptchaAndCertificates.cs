@@ -100,7 +100,7 @@ namespace TRACES
                 Application.DoEvents();
             }
         }
-        private void button1_Click(object sender, EventArgs e)
+        private void btnRefresh_Click(object sender, EventArgs e)
         {
             SetImage();
         }
@@ -119,16 +119,16 @@ namespace TRACES
             if (webBrowser1.DocumentText.ToString().Contains("Request for   NSDL Conso File has already been submitted") )
             {
                 strMsg = "Request for   NSDL Conso File has already been submitted for the selected input criteria. Request Number is  ".ToLower();
-                lngVal = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
-                strIDVal = webBrowser1.DocumentText.Substring(lngVal, 8).Replace(".", "");
+                intReqNoStart = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
+                strIDVal = webBrowser1.DocumentText.Substring(intReqNoStart, 8).Replace(".", "");
                 MessageBox.Show("Request for NSDL Conso File has already been submitted for the selected input criteria. Request Number is " + strIDVal + ". The file will be available in 'Downloads' section.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }
             else if (webBrowser1.DocumentText.ToString().Contains("Request for    NSDL Conso File has been submitted. Request Number is  "))
             {
                 strMsg = "Request for    NSDL Conso File has been submitted. Request Number is  ".ToLower();
-                lngVal = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
-                strIDVal = webBrowser1.DocumentText.Substring(lngVal, 8).Replace(".", "");
+                intReqNoStart = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
+                strIDVal = webBrowser1.DocumentText.Substring(intReqNoStart, 8).Replace(".", "");
                 MessageBox.Show("Your request has been submitted. Request Number is " + strIDVal + ". The file will be available in 'Downloads' section.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }
@@ -140,16 +140,16 @@ namespace TRACES
             else if (webBrowser1.DocumentText.Contains("Request for    Form 16A has been submitted. Request Number is  "))
             {
                 strMsg = "Request for    Form 16A has been submitted. Request Number is  ".ToLower();
-                lngVal = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
-                strIDVal = webBrowser1.DocumentText.Substring(lngVal, 8);
+                intReqNoStart = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
+                strIDVal = webBrowser1.DocumentText.Substring(intReqNoStart, 8);
                 MessageBox.Show("Your request has been submitted. Request Number is " + strIDVal + ".The file will be available in 'Downloads' section.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }
             else if (webBrowser1.DocumentText.Contains("Request for    Form 16 has been submitted. Request Number is  "))
             {
                 strMsg = "Request for    Form 16 has been submitted. Request Number is  ".ToLower();
-                lngVal = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
-                strIDVal = webBrowser1.DocumentText.Substring(lngVal, 8);
+                intReqNoStart = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
+                strIDVal = webBrowser1.DocumentText.Substring(intReqNoStart, 8);
                 MessageBox.Show("Your request has been submitted. Request Number is " + strIDVal + ".The file will be available in 'Downloads' section.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }
@@ -157,16 +157,16 @@ namespace TRACES
             {
                 
                 strMsg = "Request for   Justification Report has already been submitted for the selected input criteria. Request Number is  ".ToLower();
-                lngVal = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
-                strIDVal = webBrowser1.DocumentText.Substring(lngVal, 8).Replace(".", "");
+                intReqNoStart = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
+                strIDVal = webBrowser1.DocumentText.Substring(intReqNoStart, 8).Replace(".", "");
                 MessageBox.Show("Your request has been submitted. Request Number is " + strIDVal + ". The file will be available in 'Downloads' section.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }
             else if (webBrowser1.DocumentText.ToString().Contains("Request for    Justification Report has been submitted. Request Number is  "))
             {
                 strMsg = "Request for    Justification Report has been submitted. Request Number is  ".ToLower();
-                lngVal = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
-                strIDVal = webBrowser1.DocumentText.Substring(lngVal, 8).Replace(".", "");
+                intReqNoStart = webBrowser1.DocumentText.ToLower().IndexOf(strMsg) + strMsg.Length;
+                strIDVal = webBrowser1.DocumentText.Substring(intReqNoStart, 8).Replace(".", "");
                 MessageBox.Show("Your request has been submitted. Request Number is " + strIDVal + ". The file will be available in 'Downloads' section.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return true;
             }
@@ -303,13 +303,13 @@ namespace TRACES
                 {
                     string StrQry = "";
                     StrQry = "select * from lowerrate where Cocd +DeducteeCode ='" + SqlText(CoCd + dtGridCertificate[0, e.RowIndex].Value) + "' and TDSCode ='" + SqlText(dtGridCertificate[10, e.RowIndex].Value) + "' and AOCert ='" + SqlText(dtGridCertificate[2, e.RowIndex].Value) + "' and  FromDate='" + SqlText(dtGridCertificate[8, e.RowIndex].Value) + "' and ToDate='" + SqlText(dtGridCertificate[9, e.RowIndex].Value) + "'";
-                    DataSet DSWhois = new DataSet();
-                    DSWhois = c.DsConn(ArrOpenConn[0], StrQry);
-                    if (DSWhois.Tables[0].Rows.Count == 0)
+                    DataSet dsLowerRate = new DataSet();
+                    dsLowerRate = c.DsConn(ArrOpenConn[0], StrQry);
+                    if (dsLowerRate.Tables[0].Rows.Count == 0)
                     {
                         dtGridCertificate[6, e.RowIndex].Value = "Certificate not in Valid date range";
                     }
-                    DSWhois.Dispose();
+                    dsLowerRate.Dispose();
 
 
                     StrQry = "select sum(t.PaymentAmt) as ActualConsume from DeducteeMaster d inner join Transactions t on d.Cocd+d.DeducteeCode = t.Cocd +t.DeducteeCode inner join LowerRate l on t.Cocd+t.DeducteeCode = l.Cocd +l.DeducteeCode where  t.Cocd +t.DeducteeCode ='" + SqlText(CoCd + dtGridCertificate[0, e.RowIndex].Value) + "' and t.DateDeducted between '"
@@ -345,8 +345,7 @@ namespace TRACES
             //Pan Verification Part
             btnVerify.Enabled = false;
             string FilePath = strTAN.ToString() + "_PanVerification.txt";
-            string strCn = strOpConn;
-            string[] arrCon = strCn.Split('~');
+            string[] arrCon = strOpConn.Split('~');
 
 
             if (AppName == "DNF" || AppName == "DNF1")

@@ -50,7 +50,7 @@ namespace TRACES
 		{
 			try
 			{
-				string strSubmitStatus;
+				string strhtml;
 				HtmlDocument doc;
 
                 if (cmbChlnSRJS.Text == "")
@@ -67,7 +67,7 @@ namespace TRACES
 						webBrowser1.Navigate("https://www.tdscpc.gov.in/app/ded/justrepdwnld.xhtml");
 						Loading();
 
-						strSubmitStatus = "";
+						strhtml = "";
 
 						//FY and Quarter selection
 
@@ -82,10 +82,10 @@ namespace TRACES
 
 						//On click of Annexure Report, may or may not be KYC screen
 						//If the page has search2 control then this call back is for KYC. The button with Id "search2" is the KYC Scrren "Search button, set to value (NORMAL_KYC) for Kyc entry form and then click search"
-						strSubmitStatus = "";
+						strhtml = "";
 						doc = webBrowser1.Document;
-						strSubmitStatus = doc.Body.InnerHtml;
-						if (!strSubmitStatus.IndexOf("search2").Equals(-1))
+						strhtml = doc.Body.InnerHtml;
+						if (!strhtml.IndexOf("search2").Equals(-1))
 						{
 							webBrowser1.Document.GetElementById("kycentryfrm").SetAttribute("value", "NORMAL_KYC");
 							webBrowser1.Document.GetElementById("search2").InvokeMember("click");
@@ -99,10 +99,10 @@ namespace TRACES
 						webBrowser1.Document.GetElementById("token").InnerText = txtPRNJS.Text;
 						webBrowser1.Document.GetElementById("bsr").InnerText = txtBSRJS.Text;
 
-						System.Globalization.CultureInfo a = System.Globalization.CultureInfo.GetCultureInfo("en-US");
-						System.Globalization.DateTimeFormatInfo dtInfo = System.Globalization.DateTimeFormatInfo.GetInstance(a);
-						int m = Convert.ToInt32(txtDepositDateJS.Text.Substring(3, 2));
-						string monthName = dtInfo.AbbreviatedMonthNames[m - 1];
+						System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+						System.Globalization.DateTimeFormatInfo dtInfo = System.Globalization.DateTimeFormatInfo.GetInstance(ci);
+						int intMonth = Convert.ToInt32(txtDepositDateJS.Text.Substring(3, 2));
+						string monthName = dtInfo.AbbreviatedMonthNames[intMonth - 1];
 
 						webBrowser1.Document.GetElementById("dtoftaxdep").InnerText = txtDepositDateJS.Text.Substring(0, 2) + "-" + monthName + "-" + txtDepositDateJS.Text.Substring(6, 4);
 						webBrowser1.Document.GetElementById("csn").InnerText = cmbChlnSRJS.Text;
@@ -223,7 +223,7 @@ namespace TRACES
 		{
             webBrowser1.Refresh(WebBrowserRefreshOption.Completely);
 
-            tmp++;
+            intViewClicks++;
 			webBrowser1.Navigate("https://www.tdscpc.gov.in/app/ded/filedownload.xhtml");
 			DocComplete = false;
 			Loading();
@@ -397,7 +397,7 @@ namespace TRACES
 		{
 			try
 			{
-				string strSubmitStatus;
+				string strhtml;
 				HtmlDocument doc;
 				if (cmbChallnSrno16.Text == "")
 				{
@@ -426,10 +426,10 @@ namespace TRACES
 
 						//On click of Annexure Report, may or may not be KYC screen
 						//If the page has search2 control then this call back is for KYC. The button with Id "search2" is the KYC Scrren "Search button, set to value (NORMAL_KYC) for Kyc entry form and then click search"	
-						strSubmitStatus = "";
+						strhtml = "";
 						doc = webBrowser1.Document;
-						strSubmitStatus = doc.Body.InnerHtml;
-						if (!strSubmitStatus.IndexOf("search2").Equals(-1))
+						strhtml = doc.Body.InnerHtml;
+						if (!strhtml.IndexOf("search2").Equals(-1))
 						{
 							webBrowser1.Document.GetElementById("kycentryfrm").SetAttribute("value", "NORMAL_KYC");
 							webBrowser1.Document.GetElementById("search2").InvokeMember("click");
@@ -441,10 +441,10 @@ namespace TRACES
 						webBrowser1.Document.GetElementById("token").InnerText = txtPrn16.Text;
 						webBrowser1.Document.GetElementById("bsr").InnerText = txtBsrCode16.Text;
 
-						System.Globalization.CultureInfo a = System.Globalization.CultureInfo.GetCultureInfo("en-US");
-						System.Globalization.DateTimeFormatInfo dtInfo = System.Globalization.DateTimeFormatInfo.GetInstance(a);
-						int m = Convert.ToInt32(txtDateofDeposit16.Text.Substring(3, 2));
-						string monthName = dtInfo.AbbreviatedMonthNames[m - 1];
+						System.Globalization.CultureInfo ci = System.Globalization.CultureInfo.GetCultureInfo("en-US");
+						System.Globalization.DateTimeFormatInfo dtInfo = System.Globalization.DateTimeFormatInfo.GetInstance(ci);
+						int intMonth = Convert.ToInt32(txtDateofDeposit16.Text.Substring(3, 2));
+						string monthName = dtInfo.AbbreviatedMonthNames[intMonth - 1];
 
 						webBrowser1.Document.GetElementById("dtoftaxdep").InnerText = txtDateofDeposit16.Text.Substring(0, 2) + "-" + monthName + "-" + txtDateofDeposit16.Text.Substring(6, 4);
 						webBrowser1.Document.GetElementById("csn").InnerText = cmbChallnSrno16.Text;

@@ -17,18 +17,16 @@ namespace TRACES
             string[] DBstr = strOpConn.Split('~');
             string Rstr = "";
 
-            int i = 0;
+            int intLastRow = 0;
             string Filename="";
             if (AppName == "DNF" || AppName == "DNF1")
             {
                 Filename = strTAN.ToString() + "_PanVerification.txt";
                 if (!File.Exists(Application.StartupPath + "/" + Filename))
                 {
-                    string s2 = "";
-                    s2 = "Date;PAN;Name;Status;";
-                    Rstr = s2 + "\r\n";
-                    Encoding utf8 = Encoding.GetEncoding(1254);
-                    byte[] result = utf8.GetBytes(Rstr);
+                    Rstr = "Date;PAN;Name;Status;" + "\r\n";
+                    Encoding enc1254 = Encoding.GetEncoding(1254);
+                    byte[] result = enc1254.GetBytes(Rstr);
 
                     string pf = Application.StartupPath + "/" + Filename;
 
@@ -45,24 +43,24 @@ namespace TRACES
 
             if (blnBulk)
             {
-                i = dtGridPanVerify.Rows.Count - 2;
+                intLastRow = dtGridPanVerify.Rows.Count - 2;
                 lblCurrRow.Visible = true;
             }
             else
             {
-                i = iRow;
+                intLastRow = iRow;
                 lblCurrRow.Visible = false;
             }
             try
             {
-                Hashtable h = new Hashtable();
-                Hashtable hh = new Hashtable();
-                for (int j = iRow; j <= i; j++)
+                Hashtable htName = new Hashtable();
+                Hashtable htStatus = new Hashtable();
+                for (int j = iRow; j <= intLastRow; j++)
                 {
-                    if (h.Contains(dtGridPanVerify.Rows[j].Cells[3].Value.ToString()))
+                    if (htName.Contains(dtGridPanVerify.Rows[j].Cells[3].Value.ToString()))
                     {
-                        dtGridPanVerify[5, j].Value = h[dtGridPanVerify[3, j].Value.ToString()];
-                        dtGridPanVerify[6, j].Value = hh[dtGridPanVerify[3, j].Value.ToString()];
+                        dtGridPanVerify[5, j].Value = htName[dtGridPanVerify[3, j].Value.ToString()];
+                        dtGridPanVerify[6, j].Value = htStatus[dtGridPanVerify[3, j].Value.ToString()];
                         dtGridPanVerify.Rows[j].Cells[6].Value = "Already Verified";
                     }
                     if (dtGridPanVerify.Rows[j].Cells[6].Value.ToString() != "Already Verified")
@@ -91,14 +89,14 @@ namespace TRACES
                                 dtGridPanVerify[6, j].Value = webBrowser1.Document.GetElementById("status").OuterText;
                                 dtGridPanVerify[5, j].Value = webBrowser1.Document.GetElementById("name").OuterText;
                                 lblCurrRow.Text = "Current row : " + (j + 1);
-                                string rstr = "";
+                                string strPANLine = "";
 
                                 if (dtGridPanVerify[6, j].Value.ToString().ToUpper().Trim() == "ACTIVE")
                                 {
                                     if (AppName == "DNF" || AppName == "DNF1")
                                     {
-                                        rstr = Convert.ToString(dtGridPanVerify.Rows[j].Cells[3].Value) + ";" + Convert.ToString(dtGridPanVerify.Rows[j].Cells[5].Value) + ";" + Convert.ToString(dtGridPanVerify.Rows[j].Cells[6].Value) + ";";
-                                        Rstr = Rstr + DateTime.Now.Date + ";" + rstr + "\r\n";
+                                        strPANLine = Convert.ToString(dtGridPanVerify.Rows[j].Cells[3].Value) + ";" + Convert.ToString(dtGridPanVerify.Rows[j].Cells[5].Value) + ";" + Convert.ToString(dtGridPanVerify.Rows[j].Cells[6].Value) + ";";
+                                        Rstr = Rstr + DateTime.Now.Date + ";" + strPANLine + "\r\n";
                                     }
                                     if (AppName != "DNF" && AppName != "DNF1")
                                     {
@@ -108,8 +106,8 @@ namespace TRACES
                             }
                             if (blnBulk)
                             {
-                                h.Add(dtGridPanVerify[3, j].Value.ToString(), dtGridPanVerify[5, j].Value.ToString());
-                                hh.Add(dtGridPanVerify[3, j].Value.ToString(), dtGridPanVerify[6, j].Value.ToString());
+                                htName.Add(dtGridPanVerify[3, j].Value.ToString(), dtGridPanVerify[5, j].Value.ToString());
+                                htStatus.Add(dtGridPanVerify[3, j].Value.ToString(), dtGridPanVerify[6, j].Value.ToString());
                                 dtGridPanVerify.FirstDisplayedScrollingRowIndex = j;
                             }
                             dtGridPanVerify.Rows[j].Selected = false;
@@ -130,8 +128,8 @@ namespace TRACES
                 btnExportExcel.Enabled = true;
                 if (AppName == "DNF" || AppName == "DNF1")
                 {
-                    Encoding utf8 = Encoding.GetEncoding(1254);
-                    byte[] result = utf8.GetBytes(Rstr);
+                    Encoding enc1254 = Encoding.GetEncoding(1254);
+                    byte[] result = enc1254.GetBytes(Rstr);
 
                     string pf = Application.StartupPath + "/" + Filename;
                     if (File.Exists(pf))
@@ -146,8 +144,7 @@ namespace TRACES
                     }
 
                     Rstr = "1 - Successful";
-                    Encoding utf81 = Encoding.GetEncoding(1254);
-                    byte[] result1 = utf8.GetBytes(Rstr);
+                    byte[] result1 = enc1254.GetBytes(Rstr);
 
                     pf = Application.StartupPath + "/" + "MSG_" + Filename;
 
@@ -184,8 +181,8 @@ namespace TRACES
                 }
                 if (AppName == "DNF" || AppName == "DNF1")
                 {
-                    Encoding utf8 = Encoding.GetEncoding(1254);
-                    byte[] result = utf8.GetBytes(Rstr);
+                    Encoding enc1254 = Encoding.GetEncoding(1254);
+                    byte[] result = enc1254.GetBytes(Rstr);
 
                     string pf = Application.StartupPath + "/" + Filename;
 
@@ -200,8 +197,7 @@ namespace TRACES
                         fileStr.Dispose();
                     }
                     Rstr = "2 - " + ex.Message;
-                    Encoding utf81 = Encoding.GetEncoding(1254);
-                    byte[] result1 = utf8.GetBytes(Rstr);
+                    byte[] result1 = enc1254.GetBytes(Rstr);
 
                     pf = Application.StartupPath + "/" + "MSG_" + Filename;
 
@@ -263,8 +259,8 @@ namespace TRACES
                 stOutput += stLine + "\r\n";
             }
 
-            Encoding utf16 = Encoding.GetEncoding(1254);
-            byte[] output = utf16.GetBytes(stOutput);
+            Encoding enc1254 = Encoding.GetEncoding(1254);
+            byte[] output = enc1254.GetBytes(stOutput);
             string pf = Application.StartupPath + "/" + "PANVerifiedData.xls";
             FileStream fs = new FileStream(pf, FileMode.Create);
             BinaryWriter bw = new BinaryWriter(fs);
@@ -304,54 +300,54 @@ namespace TRACES
                 #endregion
                 #region Insert Excel
 
-                int riR = 1;
-                int rityes = 0;
-                int ritno = 0;
-                int rinp = 0;
-                MySheet.Cells[riR, "A"] = "Already Verify PAN";
-                MySheet.Cells[riR, "B"] = "PAN not in ITD";
-                MySheet.Cells[riR, "C"] = "Verified";
-                MySheet.get_Range("A" + riR, "C" + riR).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
-                MySheet.get_Range("A" + riR, "C" + riR).Cells.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlMedium, Excel.XlColorIndex.xlColorIndexAutomatic, Type.Missing);
-                riR = riR + 3;
-                MySheet.Cells[riR, "A"] = "PAN";
-                MySheet.Cells[riR, "B"] = "PAN Name in deductee";
-                MySheet.Cells[riR, "C"] = "PAN Name in Traces";
-                MySheet.Cells[riR, "D"] = "Status";
-                MySheet.get_Range("A" + riR, "D" + riR).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
-                MySheet.get_Range("A" + riR, "D" + riR).Cells.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlMedium, Excel.XlColorIndex.xlColorIndexAutomatic, Type.Missing);
-                riR++;
-                for (int ri = 0; ri <= dtGridPanVerify.Rows.Count - 2; ri++)
+                int intExcelRow = 1;
+                int intAlreadyVerified = 0;
+                int intNotInITD = 0;
+                int intVerified = 0;
+                MySheet.Cells[intExcelRow, "A"] = "Already Verify PAN";
+                MySheet.Cells[intExcelRow, "B"] = "PAN not in ITD";
+                MySheet.Cells[intExcelRow, "C"] = "Verified";
+                MySheet.get_Range("A" + intExcelRow, "C" + intExcelRow).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                MySheet.get_Range("A" + intExcelRow, "C" + intExcelRow).Cells.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlMedium, Excel.XlColorIndex.xlColorIndexAutomatic, Type.Missing);
+                intExcelRow = intExcelRow + 3;
+                MySheet.Cells[intExcelRow, "A"] = "PAN";
+                MySheet.Cells[intExcelRow, "B"] = "PAN Name in deductee";
+                MySheet.Cells[intExcelRow, "C"] = "PAN Name in Traces";
+                MySheet.Cells[intExcelRow, "D"] = "Status";
+                MySheet.get_Range("A" + intExcelRow, "D" + intExcelRow).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                MySheet.get_Range("A" + intExcelRow, "D" + intExcelRow).Cells.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlMedium, Excel.XlColorIndex.xlColorIndexAutomatic, Type.Missing);
+                intExcelRow++;
+                for (int intRow = 0; intRow <= dtGridPanVerify.Rows.Count - 2; intRow++)
                 {
-                    MySheet.Cells[riR, "A"] = dtGridPanVerify.Rows[ri].Cells[3].Value.ToString();
-                    MySheet.Cells[riR, "B"] = dtGridPanVerify.Rows[ri].Cells[1].Value.ToString();
-                    MySheet.Cells[riR, "C"] = dtGridPanVerify.Rows[ri].Cells[5].Value.ToString();
-                    MySheet.Cells[riR, "D"] = dtGridPanVerify.Rows[ri].Cells[6].Value.ToString();
-                    if (dtGridPanVerify.Rows[ri].Cells[6].Value.ToString() == "Already Verified")
+                    MySheet.Cells[intExcelRow, "A"] = dtGridPanVerify.Rows[intRow].Cells[3].Value.ToString();
+                    MySheet.Cells[intExcelRow, "B"] = dtGridPanVerify.Rows[intRow].Cells[1].Value.ToString();
+                    MySheet.Cells[intExcelRow, "C"] = dtGridPanVerify.Rows[intRow].Cells[5].Value.ToString();
+                    MySheet.Cells[intExcelRow, "D"] = dtGridPanVerify.Rows[intRow].Cells[6].Value.ToString();
+                    if (dtGridPanVerify.Rows[intRow].Cells[6].Value.ToString() == "Already Verified")
                     {
-                        rityes++;
+                        intAlreadyVerified++;
                     }
-                    if (dtGridPanVerify.Rows[ri].Cells[6].Value.ToString() == "Active")
+                    if (dtGridPanVerify.Rows[intRow].Cells[6].Value.ToString() == "Active")
                     {
-                        rinp++;
+                        intVerified++;
                     }
-                    else if (dtGridPanVerify.Rows[ri].Cells[6].Value.ToString() != "Active" && dtGridPanVerify.Rows[ri].Cells[6].Value.ToString() != "Already Verified")
+                    else if (dtGridPanVerify.Rows[intRow].Cells[6].Value.ToString() != "Active" && dtGridPanVerify.Rows[intRow].Cells[6].Value.ToString() != "Already Verified")
                     {
-                        ritno++;
+                        intNotInITD++;
                     }
-                    else if (dtGridPanVerify.Rows[ri].Cells[6].Value.ToString() == "Active")
+                    else if (dtGridPanVerify.Rows[intRow].Cells[6].Value.ToString() == "Active")
                     {
-                        rinp++;
+                        intVerified++;
                     }
-                    MySheet.get_Range("A" + riR, "D" + riR).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
-                    MySheet.get_Range("A" + riR, "D" + riR).Cells.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlMedium, Excel.XlColorIndex.xlColorIndexAutomatic, Type.Missing);
-                    riR++;
+                    MySheet.get_Range("A" + intExcelRow, "D" + intExcelRow).Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
+                    MySheet.get_Range("A" + intExcelRow, "D" + intExcelRow).Cells.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlMedium, Excel.XlColorIndex.xlColorIndexAutomatic, Type.Missing);
+                    intExcelRow++;
                 }
                 MySheet.Columns.AutoFit();
                 // ADD Count
-                MySheet.Cells[2, "A"] = rityes;
-                MySheet.Cells[2, "B"] = ritno;
-                MySheet.Cells[2, "C"] = rinp;
+                MySheet.Cells[2, "A"] = intAlreadyVerified;
+                MySheet.Cells[2, "B"] = intNotInITD;
+                MySheet.Cells[2, "C"] = intVerified;
                 MySheet.get_Range("A2", "C2").Borders.LineStyle = Excel.XlLineStyle.xlContinuous;
                 MySheet.get_Range("A2", "C2").Cells.BorderAround(Excel.XlLineStyle.xlContinuous, Excel.XlBorderWeight.xlMedium, Excel.XlColorIndex.xlColorIndexAutomatic, Type.Missing);
                 MySheet.Columns.AutoFit();
@@ -377,8 +373,7 @@ namespace TRACES
                 Process[] localByName = Process.GetProcessesByName("Excel");
                 foreach (Process p in localByName)
                 {
-                    bool rr = strProcessId.ToString() == p.Id.ToString();
-                    if (rr == true)
+                    if (strProcessId == p.Id.ToString())
                     {
                         p.Kill();
                     }
@@ -397,8 +392,7 @@ namespace TRACES
                 Process[] localByName = Process.GetProcessesByName("Excel");
                 foreach (Process p in localByName)
                 {
-                    bool rr = ArryExcel.Contains(p.Id);
-                    if (rr == true)
+                    if (ArryExcel.Contains(p.Id))
                     {
                         strStoreProcessId = p.Id.ToString();
                     }

@@ -112,16 +112,15 @@ namespace TRACES
                     try
                     {
 
-                        bool blnExists = File.Exists(ArrOpenConn[7] + ".sys");
-                        if (blnExists == true)
+                        if (File.Exists(ArrOpenConn[7] + ".sys"))
                         {
                             chkRemember.Checked = true;
 
-                            string[] str = null;
+                            string[] strLogin = null;
                             string decryptedStr = Crypto.DecryptStringAES(File.ReadAllText(ArrOpenConn[7] + ".sys"), "ENCRYPTION_KEY_PLACEHOLDER");
-                            str = decryptedStr.Split(',');
-                            txtUserID.Text = str[0].ToString();
-                            txtPassword.Text = str[1].ToString();
+                            strLogin = decryptedStr.Split(',');
+                            txtUserID.Text = strLogin[0].ToString();
+                            txtPassword.Text = strLogin[1].ToString();
                         }
                     }
                     catch
@@ -360,14 +359,14 @@ namespace TRACES
                     Wait(10);
                     CultureInfo ci = System.Globalization.CultureInfo.GetCultureInfo("en-US");
                     System.Globalization.DateTimeFormatInfo dtfi = System.Globalization.DateTimeFormatInfo.GetInstance(ci);
-                    int ientrydt = Convert.ToInt32(txtDateofDeposit.Text.Substring(3, 2));
-                    string entrydt =dtfi.AbbreviatedMonthNames[ientrydt - 1];
+                    int intMonth = Convert.ToInt32(txtDateofDeposit.Text.Substring(3, 2));
+                    string monthName =dtfi.AbbreviatedMonthNames[intMonth - 1];
 
                     if (HandleSuccessMessage() == false) return;
 
                     webBrowser1.Document.GetElementById("token").InnerText = txtPrn.Text;
                     webBrowser1.Document.GetElementById("bsr").InnerText = txtBsrCode.Text;
-                    webBrowser1.Document.GetElementById("dtoftaxdep").InnerText = txtDateofDeposit.Text.Substring(0, 2) + "-" + entrydt + "-" + txtDateofDeposit.Text.Substring(6, 4); ;
+                    webBrowser1.Document.GetElementById("dtoftaxdep").InnerText = txtDateofDeposit.Text.Substring(0, 2) + "-" + monthName + "-" + txtDateofDeposit.Text.Substring(6, 4); ;
                     webBrowser1.Document.GetElementById("csn").InnerText = cmbChallnSrno.Text;
                     webBrowser1.Document.GetElementById("chlnamt").InnerText = c.TextToDecimal(txtChallamt.Text);
                     webBrowser1.Document.GetElementById("pan1").InnerText = txtPan1.Text;
@@ -383,8 +382,7 @@ namespace TRACES
 
                     if (webBrowser1.Document != null)
                     {
-                        dynamic varOject = webBrowser1.Document.GetElementById("redirect");
-                        if (varOject != null)
+                        if (webBrowser1.Document.GetElementById("redirect") != null)
                         {
                             webBrowser1.Document.GetElementById("redirect").InvokeMember("click");
                             Loading();
@@ -491,10 +489,10 @@ namespace TRACES
                     webBrowser1.Document.GetElementById("bsr").InnerText = txtBsrCode16a.Text;
                     CultureInfo ci = System.Globalization.CultureInfo.GetCultureInfo("en-US");
                     System.Globalization.DateTimeFormatInfo dtfi = System.Globalization.DateTimeFormatInfo.GetInstance(ci);
-                    int ientrydt = Convert.ToInt32(txtDateofDeposit16a.Text.Substring(3, 2));
-                    string entrydt = dtfi.AbbreviatedMonthNames[ientrydt - 1];
+                    int intMonth = Convert.ToInt32(txtDateofDeposit16a.Text.Substring(3, 2));
+                    string monthName = dtfi.AbbreviatedMonthNames[intMonth - 1];
 
-                    webBrowser1.Document.GetElementById("dtoftaxdep").InnerText = txtDateofDeposit16a.Text.Substring(0, 2) + "-" + entrydt + "-" + txtDateofDeposit16a.Text.Substring(6, 4); ;
+                    webBrowser1.Document.GetElementById("dtoftaxdep").InnerText = txtDateofDeposit16a.Text.Substring(0, 2) + "-" + monthName + "-" + txtDateofDeposit16a.Text.Substring(6, 4); ;
                     webBrowser1.Document.GetElementById("csn").InnerText = cmbChallnSrno16a.Text;
                     webBrowser1.Document.GetElementById("chlnamt").InnerText = c.TextToDecimal(txtChallamt16a.Text);
                     webBrowser1.Document.GetElementById("pan1").InnerText = txtPan116a.Text;

@@ -18,13 +18,13 @@ namespace TRACES
         bool DocComplete1;
         public string[] ArrOpenConn;
         public bool blnStrart;
-        int tmp = 0;
+        int intViewClicks = 0;
         bool blnLoginSuccess = true, blnLoginClick = true;
         bool blnViewClick = false;
         bool blnLogOut = false;
         string strOpConn = "";
         Common c = new Common();
-        int lngVal = 0;
+        int intReqNoStart = 0;
         string strDownLoadID = "";
         string strIDVal = "";
         ArrayList ArryExcel = new ArrayList();
@@ -54,7 +54,7 @@ namespace TRACES
             return value == null ? "" : value.Replace("'", "''");
         }
 
-        private void wb_Click(object sender, EventArgs e)
+        private void btnLogin_Click(object sender, EventArgs e)
         {
             dynamic oImg1;
 
@@ -202,44 +202,44 @@ namespace TRACES
 
                     if (webBrowser1.Url.ToString().Contains("/login.xhtml") == false)
                     {
-                        string s;
+                        string strSQL;
 
                         MessageBox.Show("Login successful", "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
-                        s = "Select Quarter,FormNo as 'Form Number',RRRNo as 'PRN / Token Number',RRRDate as 'PRN / Token Date',iif(len(RRRNo)=15,'<<Click Here>>','-') as SendRequest,'' as 'Last Requested Date','' as 'Last Requested Number' from eTdsTotals";
+                        strSQL = "Select Quarter,FormNo as 'Form Number',RRRNo as 'PRN / Token Number',RRRDate as 'PRN / Token Date',iif(len(RRRNo)=15,'<<Click Here>>','-') as SendRequest,'' as 'Last Requested Date','' as 'Last Requested Number' from eTdsTotals";
 
-                        if (ArrOpenConn[0] != "ACCESS") s = "Select [Quarter],FormNo as 'Form Number',PRNNo as 'PRN / Token Number',RDate as 'PRN / Token Date',case when len( eTdsFile.PRNNo )=15 then '<<Click Here>>' else '-' end as SendRequest,'' as 'Last Requested Date','' as 'Last Requested Number' from etdsFile";
+                        if (ArrOpenConn[0] != "ACCESS") strSQL = "Select [Quarter],FormNo as 'Form Number',PRNNo as 'PRN / Token Number',RDate as 'PRN / Token Date',case when len( eTdsFile.PRNNo )=15 then '<<Click Here>>' else '-' end as SendRequest,'' as 'Last Requested Date','' as 'Last Requested Number' from etdsFile";
 
                         if (AppName != "DNF" && AppName != "DNF1")
                         {
-                            msflxConsolFile.DataSource = c.FillDataGrid(s, strOpConn).Tables[0];
-                            mshflxForm16a.DataSource = c.FillDataGrid(s, strOpConn).Tables[0];
+                            msflxConsolFile.DataSource = c.FillDataGrid(strSQL, strOpConn).Tables[0];
+                            mshflxForm16a.DataSource = c.FillDataGrid(strSQL, strOpConn).Tables[0];
 
-                            mshflxForm16.DataSource = c.FillDataGrid(s, strOpConn).Tables[0];
-                            msflxJustReport.DataSource = c.FillDataGrid(s, strOpConn).Tables[0];
+                            mshflxForm16.DataSource = c.FillDataGrid(strSQL, strOpConn).Tables[0];
+                            msflxJustReport.DataSource = c.FillDataGrid(strSQL, strOpConn).Tables[0];
                             if (ArrOpenConn[0] == "ACCESS" && ArrOpenConn[8].ToUpper().Trim() == "TDSPAC")
                             {
-                                s = "Select GLCD as DeducteeCode,ACNAME as DeducteeName,SPLREFNO as CertificateNo,Pan1 as PAN,'<<Click Here>>' as Verify,'" + SqlText(ArrOpenConn[6]) + "' as FY,'' as Reason from Payee where SPLREFNO is not null and splsection not in ('197A','Transport','Penal Rate','Threshold','S')";
+                                strSQL = "Select GLCD as DeducteeCode,ACNAME as DeducteeName,SPLREFNO as CertificateNo,Pan1 as PAN,'<<Click Here>>' as Verify,'" + SqlText(ArrOpenConn[6]) + "' as FY,'' as Reason from Payee where SPLREFNO is not null and splsection not in ('197A','Transport','Penal Rate','Threshold','S')";
                             }
                             else if (ArrOpenConn[0] != "ACCESS" && ArrOpenConn[8].ToUpper().Trim() == "TDSPACSQL")
                             {
-                                s = "Select DeducteeMaster.DeducteeCode,DeducteeName,AOCert as CertificateNo,PAN,'<<Click Here>>' as Verify,'" + SqlText(ArrOpenConn[6]) + "' as FY,'' as Reason from DeducteeMaster inner join LowerRate on DeducteeMaster.deducteecode=LowerRate.deducteecode where AOCert is not null and ReasonLN ='A'";
+                                strSQL = "Select DeducteeMaster.DeducteeCode,DeducteeName,AOCert as CertificateNo,PAN,'<<Click Here>>' as Verify,'" + SqlText(ArrOpenConn[6]) + "' as FY,'' as Reason from DeducteeMaster inner join LowerRate on DeducteeMaster.deducteecode=LowerRate.deducteecode where AOCert is not null and ReasonLN ='A'";
                             }
 
-                            dtGridCertificate.DataSource = c.FillDataGrid(s, strOpConn).Tables[0];
+                            dtGridCertificate.DataSource = c.FillDataGrid(strSQL, strOpConn).Tables[0];
 
                             if (ArrOpenConn[0] == "ACCESS" && ArrOpenConn[8].ToUpper().Trim() == "TDSPAC")
                             {
-                                s = "Select p.GLCD as DeducteeCode,p.ACNAME as DeducteeName,FormNo,p.Pan1 as PAN,'<<Click Here>>' as Verify,'' as Name,'' as Status,'" + SqlText(ArrOpenConn[6]) + "' as FinancialYear from Payee p inner join FormVerification f on p.tdscode=f.TDSCODE where (p.Pan1 is not null and p.Pan1 not in ('PANNOTAVBL','PANAPPLIED','PANINVALID'))";
+                                strSQL = "Select p.GLCD as DeducteeCode,p.ACNAME as DeducteeName,FormNo,p.Pan1 as PAN,'<<Click Here>>' as Verify,'' as Name,'' as Status,'" + SqlText(ArrOpenConn[6]) + "' as FinancialYear from Payee p inner join FormVerification f on p.tdscode=f.TDSCODE where (p.Pan1 is not null and p.Pan1 not in ('PANNOTAVBL','PANAPPLIED','PANINVALID'))";
                             }
                             else if (ArrOpenConn[0] != "ACCESS" && ArrOpenConn[8].ToUpper().Trim() == "TDSPACSQL")
                             {
                                 if (BlnIgnoreTransactions == true)
-                                { s = "Select DeducteeCode,DeducteeName,eFormNo as 'Form Number',PAN,'<<Click Here>>' as Verify,'' as Name,'' as Status,'" + SqlText(ArrOpenConn[6]) + "' as FinancialYear from DeducteeMaster p inner join TdsCode f on p.tdscode=f.TDSCODE where (p.Pan is not null and p.PAN <>'' and p.Pan not in ('PANNOTAVBL','PANAPPLIED','PANINVALID'))"; }
+                                { strSQL = "Select DeducteeCode,DeducteeName,eFormNo as 'Form Number',PAN,'<<Click Here>>' as Verify,'' as Name,'' as Status,'" + SqlText(ArrOpenConn[6]) + "' as FinancialYear from DeducteeMaster p inner join TdsCode f on p.tdscode=f.TDSCODE where (p.Pan is not null and p.PAN <>'' and p.Pan not in ('PANNOTAVBL','PANAPPLIED','PANINVALID'))"; }
                                 else
-                                { s = "Select distinct p.DeducteeCode,p.DeducteeName,eFormNo as 'Form Number',p.PAN,'<<Click Here>>' as Verify,'' as Name,'' as Status,'" + SqlText(ArrOpenConn[6]) + "' as FinancialYear from DeducteeMaster p inner join TdsCode f on p.tdscode=f.TDSCODE inner join Transactions t on p.deducteecode=t.deducteecode  where (p.Pan is not null and p.PAN <>'' and p.Pan not in ('PANNOTAVBL','PANAPPLIED','PANINVALID'))"; }
+                                { strSQL = "Select distinct p.DeducteeCode,p.DeducteeName,eFormNo as 'Form Number',p.PAN,'<<Click Here>>' as Verify,'' as Name,'' as Status,'" + SqlText(ArrOpenConn[6]) + "' as FinancialYear from DeducteeMaster p inner join TdsCode f on p.tdscode=f.TDSCODE inner join Transactions t on p.deducteecode=t.deducteecode  where (p.Pan is not null and p.PAN <>'' and p.Pan not in ('PANNOTAVBL','PANAPPLIED','PANINVALID'))"; }
                             }
-                            dtGridPanVerify.DataSource = c.FillDataGrid(s, strOpConn).Tables[0];
+                            dtGridPanVerify.DataSource = c.FillDataGrid(strSQL, strOpConn).Tables[0];
                         }
                         else
                         {
