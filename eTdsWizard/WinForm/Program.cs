@@ -109,10 +109,10 @@ namespace eTDSWizard.WinForm
 
             int intToday;
 
-            bool isToday = int.TryParse(DateTime.Now.ToString().Substring(0, 2), out intToday);
-            if (!isToday)
+            bool blnIsNumber = int.TryParse(DateTime.Now.ToString().Substring(0, 2), out intToday);
+            if (!blnIsNumber)
             {
-                isToday = int.TryParse(DateTime.Now.ToString().Substring(0, 1), out intToday);
+                blnIsNumber = int.TryParse(DateTime.Now.ToString().Substring(0, 1), out intToday);
             }
 
             if (intToday != DateTime.Now.Day)

@@ -554,19 +554,19 @@ namespace eTDSWizard.WinForm
             strTAN = strDemoCompanyTAN;
             strSelectedQuarter = strDemoCompanyQuarter;
             strControlSheetName = strDemoControlSheetName;
-            string strFormNo_4 = "Form";
+            string strPrefix = "Form";
             if (strDemoFormNo.Length >= 4)
-                strFormNo_4 = "Frm";
+                strPrefix = "Frm";
             strFolderName = System.IO.Path.Combine(strApplicationPath, strCompanyName + strSelectedYear.Replace("-", ""), strSelectedFormNo);
-            strFinalcontrolSheet = strFormNo_4 + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + "_ControlSheet.xls";
-            strFileName = strFormNo_4 + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + ".txt";
+            strFinalcontrolSheet = strPrefix + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + "_ControlSheet.xls";
+            strFileName = strPrefix + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + ".txt";
             strForm27AFile = "27A_" + strTAN + "_" + strSelectedFormNo + "_" + strSelectedQuarter + "_" + strSelectedYear.Replace("-", "") + ".pdf";
-            strErrorFile = strFormNo_4 + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + "err.html";
-            strResponseFile = strFormNo_4 + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + ".html";
+            strErrorFile = strPrefix + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + "err.html";
+            strResponseFile = strPrefix + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + ".html";
 
             if (Directory.Exists(strFolderName))
             {
-                List<string> lstFiles = Directory.GetFiles(strFolderName, strFormNo_4 + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + "*").ToList();
+                List<string> lstFiles = Directory.GetFiles(strFolderName, strPrefix + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + "*").ToList();
                 foreach (var oFile in lstFiles)
                 {
                     File.Delete(oFile.ToString());
@@ -605,7 +605,7 @@ namespace eTDSWizard.WinForm
             cmbQuarter.SelectedIndex = -1;
             if (Program.blnFastForward)
             {
-                string[] StrLastFile = new string[5];
+                string[] strArrLastFile = new string[5];
                 string strPath = "";
 
                 if (File.Exists(strLastFilePath))
@@ -621,19 +621,19 @@ namespace eTDSWizard.WinForm
 
                     if (strPath != "")
                     {
-                        StrLastFile = strPath.Split('\n');
+                        strArrLastFile = strPath.Split('\n');
 
-                        cmbFY.SelectedIndex = cmbFY.Items.IndexOf(StrLastFile[0].TrimEnd('\r'));
-                        cmbFormNo.SelectedIndex = cmbFormNo.Items.IndexOf(StrLastFile[1].TrimEnd('\r'));
-                        cmbQuarter.SelectedIndex = cmbQuarter.Items.IndexOf(StrLastFile[2].TrimEnd('\r'));
-                        if (StrLastFile[3] != "" && StrLastFile[3] != "")
+                        cmbFY.SelectedIndex = cmbFY.Items.IndexOf(strArrLastFile[0].TrimEnd('\r'));
+                        cmbFormNo.SelectedIndex = cmbFormNo.Items.IndexOf(strArrLastFile[1].TrimEnd('\r'));
+                        cmbQuarter.SelectedIndex = cmbQuarter.Items.IndexOf(strArrLastFile[2].TrimEnd('\r'));
+                        if (strArrLastFile[3] != "" && strArrLastFile[3] != "")
                         {
-                            txtExcelFilePath.Text = StrLastFile[3].TrimEnd('\r');
+                            txtExcelFilePath.Text = strArrLastFile[3].TrimEnd('\r');
 
                         }
-                        if (StrLastFile[4] != "" && StrLastFile[4] != "")
+                        if (strArrLastFile[4] != "" && strArrLastFile[4] != "")
                         {
-                            txtCSIFile.Text = StrLastFile[4].TrimEnd('\r');
+                            txtCSIFile.Text = strArrLastFile[4].TrimEnd('\r');
                         }
                     }
                 }

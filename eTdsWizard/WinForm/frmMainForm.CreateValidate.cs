@@ -46,12 +46,12 @@ namespace eTDSWizard.WinForm
                 try
                 {
                     string[] strArrQuarterNames = { "Q1", "Q2", "Q3", "Q4" };
-                    DataTable drowSelected = dsConfig.Tables["MasterConfig"].AsEnumerable().Where(s => s.Field<string>("Active").ToUpper() == "TRUE" && s.Field<string>("ProductName") == strProductName
+                    DataTable dtSelected = dsConfig.Tables["MasterConfig"].AsEnumerable().Where(s => s.Field<string>("Active").ToUpper() == "TRUE" && s.Field<string>("ProductName") == strProductName
                                 && s.Field<string>("FormNo") == selectedFormNo && s.Field<string>("FinYear") == selectedYear).CopyToDataTable();
                    
                     foreach (string quarterName in strArrQuarterNames)
                     {
-                        if (drowSelected.Rows[0][quarterName].ToString() == "Y")
+                        if (dtSelected.Rows[0][quarterName].ToString() == "Y")
                             QuarterList.Add(quarterName);
                     }
                 }
@@ -144,11 +144,11 @@ namespace eTDSWizard.WinForm
                 cmbQuarter.SelectedIndex = -1;
 
                 // Getting configuration sheet name from version selected financial year
-                string strConfigSheet = (from s in dsConfig.Tables["MasterConfig"].AsEnumerable()
+                string strSectionCodes = (from s in dsConfig.Tables["MasterConfig"].AsEnumerable()
                                          where s.Field<string>("Active").ToUpper() == "TRUE" && s.Field<string>("ProductName") == strProductName
                                              && s.Field<string>("FormNo") == cmbFormNo.Text && s.Field<string>("FinYear") == cmbFY.Text
                                          select s.Field<string>("SectionCodes")).Distinct().SingleOrDefault();
-                lblSection.Text = "Sections : " + strConfigSheet;
+                lblSection.Text = "Sections : " + strSectionCodes;
             }
         }
         private void btnCreateeTds_Click(object sender, EventArgs e)
@@ -220,8 +220,8 @@ namespace eTDSWizard.WinForm
                 try
                 {
                     // Collect the information and validation status while doing validations at forms.
-                    Hashtable newHashtable = new Hashtable();
-                    DataSet mySet1 = null;
+                    Hashtable htControlData = new Hashtable();
+                    DataSet dsData = null;
                     DataTable dtError = null;
 
                     ControlEnableDisable(false); // Disable the controls while in process
@@ -253,7 +253,7 @@ namespace eTDSWizard.WinForm
                     if (File.Exists(strExcelPath))
                     { 
                     eTDSWizard.GetExcelData.ToGetExcelData excelData = new eTDSWizard.GetExcelData.ToGetExcelData();
-                    bool boolResult = excelData.PutExcelDataIntoReqDatasetSchema(strProductName, strSelectedYear, strSelectedFormNo, strSelectedQuarter, strExcelPath, ref mySet1, ref newHashtable, ref strErrorMessage);
+                    bool boolResult = excelData.PutExcelDataIntoReqDatasetSchema(strProductName, strSelectedYear, strSelectedFormNo, strSelectedQuarter, strExcelPath, ref dsData, ref htControlData, ref strErrorMessage);
                     if (boolResult)
                     {
                         #region Data Validation
@@ -264,12 +264,12 @@ namespace eTDSWizard.WinForm
 
                         DataValidation ObjDataValidation = new DataValidation(strProductName, strSelectedYear, strSelectedQuarter, strSelectedFormNo, strApplicationPath);
 
-                        bool Booval = ObjDataValidation.Validate(mySet1, strExcelPath, ref dtError,ref blnIsCTFFile, ref strErrorMessage);
+                        bool blnValidations = ObjDataValidation.Validate(dsData, strExcelPath, ref dtError,ref blnIsCTFFile, ref strErrorMessage);
                         // Display all the validation errors at once during processing
                         if(strErrorMessage != "")
                             throw new ApplicationException(strErrorMessage);
 
-                        if (Booval == false)
+                        if (blnValidations == false)
                         {
                             if (blnIsCTFFile == true)
                             {
@@ -338,12 +338,12 @@ namespace eTDSWizard.WinForm
                         progressBar1.Value = 70;
                         lblStatus.Text = "Create Text File";
                         Application.DoEvents();
-                        ObjDataValidation.CreateControlTotal(mySet1, newHashtable, out strControlSheetName);
+                        ObjDataValidation.CreateControlTotal(dsData, htControlData, out strControlSheetName);
                         createFile = new CreateeTDSFile(strProductName, strApplicationPath, strSelectedYear, strSelectedFormNo, strSelectedQuarter);
                         string strPrifix = "Form";
                         if (strSelectedFormNo.Length < 4) strPrifix = "Frm";
-                        strCompanyName = newHashtable[key: "@CompanyName"].ToString();
-                        strTAN = newHashtable["@TAN"].ToString();
+                        strCompanyName = htControlData["@CompanyName"].ToString();
+                        strTAN = htControlData["@TAN"].ToString();
                         strFolderName = Path.Combine(strApplicationPath, createFile.ReplaceSpecChar(strCompanyName, "\\/:*?\"<>| ", "") + createFile.ReplaceSpecChar(strSelectedYear, "-", ""), strSelectedFormNo);
                         strFinalcontrolSheet = strPrifix + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + "_ControlSheet.xls";
                         strFileName = strPrifix + strSelectedFormNo.Substring(0, strSelectedFormNo.Length - 1) + strSelectedQuarter + ".txt";
@@ -364,10 +364,10 @@ namespace eTDSWizard.WinForm
                                 File.Delete(Path.Combine(strFolderName, strForm27AFile));
                             }
                         }
-                        bool strTextFileStatus = createFile.CreateFinalTextFile(mySet1, "^", strFolderName, strFileName, out strErrorMessage);
+                        bool blnTextFileStatus = createFile.CreateFinalTextFile(dsData, "^", strFolderName, strFileName, out strErrorMessage);
                         progressBar1.Value = 100;
                         Application.DoEvents();
-                        if (strTextFileStatus)
+                        if (blnTextFileStatus)
                         {
                             if (txtAutoBackUpPath.Text == "")
                             {
@@ -380,7 +380,7 @@ namespace eTDSWizard.WinForm
                             MessageBox.Show(strErrorMessage, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
 
                             #region Enable Control Disable Control
-                            blnIsCSIMandatory = createFile.CheckCSIMandatory(mySet1.Tables["ChallanDetails"], "BookEntryFlag", "NILChallanIndicator");
+                            blnIsCSIMandatory = createFile.CheckCSIMandatory(dsData.Tables["ChallanDetails"], "BookEntryFlag", "NILChallanIndicator");
                             grpDesc.Enabled = true;
                             if (blnIsCSIMandatory)
                             {
@@ -510,15 +510,13 @@ namespace eTDSWizard.WinForm
                                     string[] resFile = System.IO.Directory.GetFiles(strFolderName);
                                     foreach (string file in resFile)
                                     {
-                                        string sourcefile = file;
-                                        File.Copy(sourcefile, (txtAutoBackUpPath.Text + "\\" + strTAN + "_" + cmbFY.Text + "_" + cmbQuarter.Text) + "\\" + System.IO.Path.GetFileName(file), true);
+                                        File.Copy(file, (txtAutoBackUpPath.Text + "\\" + strTAN + "_" + cmbFY.Text + "_" + cmbQuarter.Text) + "\\" + System.IO.Path.GetFileName(file), true);
                                     }
                                     //Get All Text and HTML Report files from FVU For Submission
                                     string[] files = System.IO.Directory.GetFiles(strFolderName + "\\" + "FVU For Submission");
                                     foreach (string file in files)
                                     {
-                                        string sourcefile = file;
-                                        File.Copy(sourcefile, (txtAutoBackUpPath.Text + "\\" + strTAN + "_" + cmbFY.Text + "_" + cmbQuarter.Text) + "\\" + "FVU For Submission" + "\\" + System.IO.Path.GetFileName(file), true);
+                                        File.Copy(file, (txtAutoBackUpPath.Text + "\\" + strTAN + "_" + cmbFY.Text + "_" + cmbQuarter.Text) + "\\" + "FVU For Submission" + "\\" + System.IO.Path.GetFileName(file), true);
                                     }
                                 }
                             }
@@ -604,10 +602,10 @@ namespace eTDSWizard.WinForm
 
         private void btnBrowseCSI_Click(object sender, EventArgs e)
         {
-            OpenFileDialog ExcelFile = new OpenFileDialog();
-            ExcelFile.Filter = "CSI File (*.csi)|*.csi";
-            ExcelFile.ShowDialog();
-            txtCSIFile.Text = ExcelFile.FileName;
+            OpenFileDialog openDialog = new OpenFileDialog();
+            openDialog.Filter = "CSI File (*.csi)|*.csi";
+            openDialog.ShowDialog();
+            txtCSIFile.Text = openDialog.FileName;
         }
         #endregion
 

@@ -57,7 +57,7 @@ namespace eTDSWizard.WinForm
             public bool MatchesActiveProductFormForYear(DataRow s) { return s.Field<string>("Active") == "true" && s.Field<string>("ProductName") == strProductName && s.Field<string>("FinYear") == selectedYear && s.Field<string>("FormNo") == selectedFormNo; }
         }
 
-        private sealed class FinYearFilter2
+        private sealed class FinYearMatchFilter
         {
             public string strFinYear;
 

@@ -322,7 +322,7 @@ namespace eTDSWizard.WinForm
             {
                 try
                 {
-                    Hashtable htTransporterDetailMaster = new Hashtable();
+                    Hashtable htControlData = new Hashtable();
                     DataSet dsData = null;
                     DataTable dtValidations = null;
                     btnPaperReturn.Enabled = false;
@@ -341,7 +341,7 @@ namespace eTDSWizard.WinForm
                     optOtherCompanies.Checked = false;
                     string strValidationError = "";
                     eTDSWizard.GetExcelData.ToGetExcelData GetExcelDataObj = new eTDSWizard.GetExcelData.ToGetExcelData();
-                    blnvalidatons = GetExcelDataObj.PutExcelDataIntoReqDatasetSchema(strProductNamenew, strFinYear, strFormNumber, strQuarter, strFileName, ref dsData, ref htTransporterDetailMaster, ref strValidationError);
+                    blnvalidatons = GetExcelDataObj.PutExcelDataIntoReqDatasetSchema(strProductNamenew, strFinYear, strFormNumber, strQuarter, strFileName, ref dsData, ref htControlData, ref strValidationError);
                     if (blnvalidatons)
                     {
                         progressBar1.Value = 40;
@@ -642,7 +642,7 @@ namespace eTDSWizard.WinForm
                 string strProductNameNew = "PrintModule";
                     string strQuarter = "Q1";
                 string strFileName = txtTracesExcelFile.Text;
-                Hashtable htContractorMasterDetail = new Hashtable();
+                Hashtable htControlData = new Hashtable();
                 DataSet dsData = null;
                 DataTable dtValidations = null;
                
@@ -658,7 +658,7 @@ namespace eTDSWizard.WinForm
 
                     eTDSWizard.GetExcelData.ToGetExcelData GetExcelDataObj = new eTDSWizard.GetExcelData.ToGetExcelData();
                     bool blnvalidatons = GetExcelDataObj.PutExcelDataIntoReqDatasetSchema(strProductNameNew,
-                        strFinYearTraces, strFormNumber, strQuarter, strFileName, ref dsData, ref htContractorMasterDetail, ref strErrorMsgTraces);
+                        strFinYearTraces, strFormNumber, strQuarter, strFileName, ref dsData, ref htControlData, ref strErrorMsgTraces);
                     if (blnvalidatons)
                     {
                         progressBar1.Value = 40;

@@ -446,13 +446,12 @@ namespace eTDSWizard.WinForm
             cmbFY.SelectedIndex = -1;
             cmbQuarter1.SelectedIndex = -1;
             cmbFormNo1.SelectedIndex = -1;
-            using (DataTable dt = (DataTable)loadConfigFiles.LoadingConfigFiles("MasterConfig.xml"))
+            using (DataTable dt = loadConfigFiles.LoadingConfigFiles("MasterConfig.xml"))
             {
                 dt.TableName = "MasterConfig";
                 dsConfig.Tables.Add(dt);
             }
-            IEnumerable<string> LstFinalYear = LaodFinYear(strProductName);
-            cmbFY.DataSource = LstFinalYear;
+            cmbFY.DataSource = LaodFinYear(strProductName);
             cmbFY.SelectedIndex = -1;
 
             lblExistingVersion.Text = Program.strApplicationVersion;
