@@ -131,7 +131,7 @@ namespace TRACES
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, "Information", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             System.Windows.Forms.Application.DoEvents();
@@ -324,7 +324,7 @@ namespace TRACES
             {
                 if(cmbChallnSrno.Text=="")
                 {
-                    MessageBox.Show("Challan Srno cannot be blank", "Information", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Challan Srno cannot be blank", "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 if (webBrowser1.DocumentText.Contains("your current session has expired") == false)
@@ -422,7 +422,7 @@ namespace TRACES
                 fraReqForm16a.Visible = false;
                 webBrowser1.Navigate("https://www.tdscpc.gov.in/app/logout.xhtml");
                 blnLogOut = true;
-                MessageBox.Show("Your current session has expired.Please login again.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Your current session has expired.Please login again.", "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 blnViewClick = false;
 
             }
@@ -436,7 +436,7 @@ namespace TRACES
             {
                 if (cmbChallnSrno16a.Text == "")
                 {
-                    MessageBox.Show("Challan Srno cannot be blank", "Information", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("Challan Srno cannot be blank", "Information", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     return;
                 }
                 if (webBrowser1.DocumentText.Contains("your current session has expired") == false)

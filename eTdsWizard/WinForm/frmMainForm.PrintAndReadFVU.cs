@@ -140,7 +140,7 @@ namespace eTDSWizard.WinForm
                 }
                 else
                 {
-                    MessageBox.Show("Response file is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show("Response file is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
             else
@@ -151,7 +151,7 @@ namespace eTDSWizard.WinForm
                 }
                 else
                 {
-                    MessageBox.Show("Error file is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                    MessageBox.Show("Error file is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
             }
         }
@@ -173,7 +173,7 @@ namespace eTDSWizard.WinForm
             }
             else
             {
-                MessageBox.Show("Form27A is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Form27A is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
@@ -185,7 +185,7 @@ namespace eTDSWizard.WinForm
             }
             else
             {
-                MessageBox.Show("eTDS File is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("eTDS File is not yet created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
@@ -197,7 +197,7 @@ namespace eTDSWizard.WinForm
             }
             else
             {
-                MessageBox.Show("Control Sheet is not created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Control Sheet is not created", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 
@@ -722,7 +722,7 @@ namespace eTDSWizard.WinForm
                 {
                     if (chkFirstPage.Checked)
                     {
-                        MessageBox.Show("Successfully Exported.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show("Successfully Exported.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
                         if (optTraces16A.Checked)
                         {
                             strFinalPath = strFinalPath + "\\" + strDeductorTAN + "_" + strFinYear + "_Final16A";

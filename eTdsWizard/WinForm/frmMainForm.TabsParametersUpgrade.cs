@@ -160,7 +160,7 @@ namespace eTDSWizard.WinForm
         {
             if (!File.Exists(strApplicationPath + "\\Interop.eTdsSuccess.dll"))
             {
-                MessageBox.Show("FVU file has not been generated yet.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("FVU file has not been generated yet.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 lblTotatLogCount.Text = "0";
             }
             else
@@ -365,7 +365,7 @@ namespace eTDSWizard.WinForm
             }
             else
             {
-                MessageBox.Show("Batch utility is missing.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Batch utility is missing.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
@@ -386,7 +386,7 @@ namespace eTDSWizard.WinForm
                 }
                 else
                 {
-                    System.Windows.Forms.MessageBox.Show("Excel sheet you are requesting not found!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    System.Windows.Forms.MessageBox.Show("Excel sheet you are requesting not found!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
         }
@@ -474,7 +474,7 @@ namespace eTDSWizard.WinForm
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show("eTdsDNF" + Program.strFinYear + " application is not installed on your machine.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show("eTdsDNF" + Program.strFinYear + " application is not installed on your machine.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -529,7 +529,7 @@ namespace eTDSWizard.WinForm
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 btnDNF.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
@@ -588,13 +588,13 @@ namespace eTDSWizard.WinForm
                 ds.AcceptChanges();
                 ds.WriteXml(strParameterXML);
 
-                MessageBox.Show("Updated successfully!!!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Updated successfully!!!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 btnParameterUpdate.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 btnParameterUpdate.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
@@ -701,7 +701,7 @@ namespace eTDSWizard.WinForm
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show("DSLite application not found", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                System.Windows.Forms.MessageBox.Show("DSLite application not found", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         private void DownloadUpgrade(string strUpgradeURL, string DestinationPath, ref System.Windows.Forms.ProgressBar pb)
@@ -785,7 +785,7 @@ namespace eTDSWizard.WinForm
                 strPath = strUpgradePath + "\\Upgrade.exe";
                 DownloadUpgrade(strUpgradeURL, DestinationPath, ref progressBar1);
 
-                MessageBox.Show("Download Completed!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Download Completed!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 try
                 {
                     if (File.Exists(strPath))
@@ -794,18 +794,18 @@ namespace eTDSWizard.WinForm
                     }
                     else
                     {
-                        MessageBox.Show("Upgrade not found.Please Download again.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("Upgrade not found.Please Download again.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         btnDownloadeTds.Enabled = true;
                     }
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 btnDownloadeTds.Enabled = true;
             }
             finally
@@ -841,7 +841,7 @@ namespace eTDSWizard.WinForm
                 strPath = strUpgradePath + "\\ExcelCorrection.exe";
                 DownloadUpgrade(strUpgradeURLCorrection, DestinationPath, ref progressBar1);
 
-                MessageBox.Show("Download Completed!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show("Download Completed!", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 try
                 {
                     if (File.Exists(strPath))
@@ -850,18 +850,18 @@ namespace eTDSWizard.WinForm
                     }
                     else
                     {
-                        MessageBox.Show("Upgrade not found.Please Download again.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        MessageBox.Show("Upgrade not found.Please Download again.", strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                         btnDownloadCorrection.Enabled = true;
                     }
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, strMessageboxHeading, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 btnDownloadCorrection.Enabled = true;
             }
             finally
